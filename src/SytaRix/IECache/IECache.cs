@@ -1,0 +1,172 @@
+using System;
+using System.Runtime.InteropServices;
+
+using SytaRix.IECache;
+
+namespace SytaRix.IECache
+{
+    /// <summary>
+    /// This class exposes operations to work with the internet explorer cache file.
+    /// </summary>
+	public class IECache
+	{
+        private const int BUFFERSIZE = 4096;
+
+		public IECache()
+		{
+		}
+
+        /// <summary>
+        /// Delete the given cache entry from the ie cache file.
+        /// </summary>
+        /// <param name="entry">The cache entry to delete.</param>
+        public void DeleteCacheEntry(CacheEntry entry)
+        {
+            // Any failure reaches the caller as an IECacheException carrying the Win32 message,
+            // including the one thrown just below.
+            try
+            {
+                // A zero return means the delete failed. The entry is identified by its source URL
+                // only.
+                if(Win32IECacheAPI.DeleteUrlCacheEntryW(entry.SourceUrlName) == 0)
+                {
+                    throw new IECacheException("Could not delete cache entry. Error: " + Win32IECacheAPI.FormatMessage());
+                }
+            }
+            catch(Exception e)
+            {
+                throw new IECacheException("Could not delete cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
+            }
+        }
+
+        /// <summary>
+        /// Returns all cache - entries in the ie cache file.
+        /// </summary>
+        /// <returns>A list with all cache entries.</returns>
+        public CacheEntryCollection GetCacheEntries()
+        {
+            return GetCacheEntries(CacheEntryType.All);
+        } 
+    
+        /// <summary>
+        /// Returns cache - entries in the ie cache file, matching the given cache entry type.
+        /// </summary>
+        /// <param name="entryType">Type of cache entries which should be returned.</param>
+        /// <returns>A list with all cache entries matching the given cache entry type.</returns>
+        public CacheEntryCollection GetCacheEntries(CacheEntryType entryType)
+        {            
+            /*
+             * We need a buffer to return the requested information from the win32 api function call.
+             * The function writes the results into this buffer and returns true or false depending on success of operation.
+             */
+            INTERNET_CACHE_ENTRY_INFO cacheEntryInfoBuffer = new INTERNET_CACHE_ENTRY_INFO();
+            cacheEntryInfoBuffer.dwStructSize = 80;
+            // The API writes the size it used or needs back through this ref argument, so it is
+            // reset to the full buffer before every call.
+            int cacheEntryInfoBufferSize = BUFFERSIZE;
+
+            /*
+             * Iterate through the cache entries with win32 api functions.
+             * A cache entry is identified by this handle. The handle will be initialized by a call to FindFirstUrlCacheEntry.
+             * Subsequent calls to FindNextUrlCacheEntry with the same search pattern (null) 
+             * will iterate all items in the ie cache.
+             */
+            int cacheEntryHandle = 0;
+
+            /*
+             * Initialize the iteration process.
+             */
+            try
+            {
+                cacheEntryHandle = Win32IECacheAPI.FindFirstUrlCacheEntry(null, ref cacheEntryInfoBuffer, ref cacheEntryInfoBufferSize);
+            }
+            catch(Exception e)
+            {
+                throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
+            }
+
+            CacheEntryCollection cacheEntries = new CacheEntryCollection();
+            /*
+             * If the handle is 0, then either an error occured or there are no items in the ie cache.
+             * If there are no items in the cache, the last win32 error code will be 259.
+             */
+            if(cacheEntryHandle == 0)
+            {
+                if(Marshal.GetLastWin32Error() == Win32IECacheAPI.ERROR_NO_MORE_ITEMS)
+                {
+                    return cacheEntries;
+                }
+                else
+                {
+                    throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage());
+                }
+            }
+            /*
+             * Iterate all cache entries and create for each a managed clr object.
+             */
+            do
+            {
+                // Filters by the flag bits of the entry just read. CacheEntryType.All and any
+                // other value fall to the default case and keep every entry.
+                switch(entryType)
+                {
+                    // Temporary files are the entries that carry neither the cookie bit nor the
+                    // URL history bit.
+                    case(CacheEntryType.TemporaryFile):
+                    {
+                        if(((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) != Win32CacheEntryType.Cookie) && 
+                            ((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) != Win32CacheEntryType.UrlHistory))
+                        {
+                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                        }
+                        break;
+                    }
+                    case(CacheEntryType.Cookie):
+                    {
+                        if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) == Win32CacheEntryType.Cookie)
+                        {
+                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                        }
+                        break;
+                    }
+                    case(CacheEntryType.UrlHistory):
+                    {
+                        if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) == Win32CacheEntryType.UrlHistory)
+                        {
+                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                        }
+                        break;
+                    }
+                    default:
+                    {
+                        cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                        break;
+                    }
+                }
+                
+                //nachste Cache - Element holen:
+                cacheEntryInfoBufferSize = BUFFERSIZE;
+                try
+                {
+                    // A zero result counts as an error only when the last Win32 error is not
+                    // ERROR_NO_MORE_ITEMS. That code ends the loop below instead.
+                    long iterationHandleResult = Win32IECacheAPI.FindNextUrlCacheEntry(cacheEntryHandle, ref cacheEntryInfoBuffer, ref cacheEntryInfoBufferSize);
+                    if((iterationHandleResult == 0) && (Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS))
+                    {
+                        throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage());
+                    }            
+                }
+                catch(Exception e)
+                {
+                    // Wraps both API failures and the exception thrown above, so callers only ever
+                    // see IECacheException.
+                    throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
+                }
+            }while(Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS);
+
+            // Entries come back in enumeration order. Filtered-out entries are still read, just
+            // not kept.
+            return cacheEntries;
+        }    
+	}
+}

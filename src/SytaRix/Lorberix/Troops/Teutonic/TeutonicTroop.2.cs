@@ -1,0 +1,11 @@
+using SytaRix;
+
+namespace SytaRix.Lorberix.Troops.Teutonic
+{
+    /// <summary>
+    /// Groups Teutonic units such as Ram under one type and adds nothing to Troop.
+    /// </summary>
+    public abstract class TeutonicTroop : Troop
+    {
+    }
+}
