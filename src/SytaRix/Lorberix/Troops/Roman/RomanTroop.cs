@@ -5,7 +5,7 @@ namespace SytaRix.Lorberix.Troops.Roman
     /// <summary>
     /// Groups Roman units such as Legionnaire under one type and adds nothing to Troop.
     /// </summary>
-    public abstract class RomanTroop : Troop
+    public abstract partial class RomanTroop : Troop
     {
     }
 }

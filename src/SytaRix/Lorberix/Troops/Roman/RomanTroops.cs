@@ -3,7 +3,7 @@ using SytaRix.Lorberix.Races;
 namespace SytaRix.Lorberix.Troops.Roman
 {
     // All Roman troops inherit from this class
-    public abstract class RomanTroop : Troop
+    public abstract partial class RomanTroop : Troop
     {
         /// <summary>
         /// Not virtual, so every troop derived from RomanTroop reports Roman and cannot change it.

@@ -29,10 +29,10 @@ namespace SytaRix.Lorberix.Troops.Teutonic
 			get { return 80; }
 		}
 
-		public override SytaRix.Lorberix.Classes.WoodClayIronCrop Cost
+		public override SytaRix.WoodClayIronCrop Cost
 		{
 			// Builds a new object on each call. The four values sum to 25000.
-			get { return new SytaRix.Lorberix.Classes.WoodClayIronCrop(7200, 5500, 5800, 6500); }
+			get { return new SytaRix.WoodClayIronCrop(7200, 5500, 5800, 6500); }
 		}
 
 		public override int Velocity

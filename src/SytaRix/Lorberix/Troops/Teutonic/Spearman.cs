@@ -29,10 +29,10 @@ namespace SytaRix.Lorberix.Troops.Teutonic
 			get { return 60; }
 		}
 
-		public override SytaRix.Lorberix.Classes.WoodClayIronCrop Cost
+		public override SytaRix.WoodClayIronCrop Cost
 		{
 			// Builds a new object on each call. The four values sum to 340.
-			get { return new SytaRix.Lorberix.Classes.WoodClayIronCrop(145, 70, 85, 40); }
+			get { return new SytaRix.WoodClayIronCrop(145, 70, 85, 40); }
 		}
 
 		public override int Velocity

@@ -1,7 +1,7 @@
 using SytaRix.Lorberix.Races;
 
 namespace SytaRix.Lorberix.Troops.Teutonic {
-	public abstract class TeutonicTroop : Troop {
+	public abstract partial class TeutonicTroop : Troop {
 		public RaceType Race {
 			get { return RaceType.Teuton; }
 		}

@@ -1,0 +1,8 @@
+namespace SytaRix.Lorberix.Troops
+{
+    public enum TroopType
+    {
+        Infantry,
+        Cavalry
+    }
+}
