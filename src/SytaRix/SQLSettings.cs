@@ -178,6 +178,25 @@ namespace SytaRix
             return _default;
         }
 
+        /// <summary>
+        /// Reads a setting through the typed getter for T's type.
+        /// </summary>
+        public T GetSetting<T>(string name, T _default)
+        {
+            object value = _default;
+            if (value is int)
+                value = GetSetting(name, (int)value);
+            else if (value is DateTime)
+                value = GetSetting(name, (DateTime)value);
+            else if (value is bool)
+                value = GetSetting(name, (bool)value);
+            else if (value is Color)
+                value = GetSetting(name, (Color)value);
+            else if (value is string)
+                value = GetSetting(name, (string)value);
+            return (T)value;
+        }
+
 
         /// <summary>
         /// Only one transaction is kept at a time, so a second call while one is open does nothing.

@@ -127,6 +127,8 @@ namespace SytaRix.Tests
             Assert.Equal(Color.FromArgb(1, 2, 3).ToArgb(), settings.GetSetting("c", Color.Empty).ToArgb());
             Assert.Equal(time, settings.GetSetting("d", DateTime.MinValue));
             Assert.Equal(7, settings.GetSetting("missing", 7));
+            Assert.Equal(42, settings.GetSetting<int>("i", 0));
+            Assert.Equal(time, settings.GetSetting<DateTime>("d", DateTime.MinValue));
             settings.SetSetting("s", "x");
             Assert.Equal(0, settings.GetSetting("s", 0));
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Security.Cryptography;
 
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace ICSharpCode.SharpZipLib.Encryption
 {
@@ -106,10 +106,10 @@ namespace ICSharpCode.SharpZipLib.Encryption
 			// 2 takes the top byte of the new key 1. The uint arithmetic relies on wrapping modulo
 			// 2^32.
 			for (int i = 0; i < seed.Length; ++i) {
-				newKeys[0] = Crc32.ComputeCrc32(newKeys[0], seed[i]);
+				newKeys[0] = ComputeCrc32(newKeys[0], seed[i]);
 				newKeys[1] = newKeys[1] + ( (byte)newKeys[0] );
 				newKeys[1] = newKeys[1] * 134775813 + 1;
-				newKeys[2] = Crc32.ComputeCrc32(newKeys[2], (byte)(newKeys[1] >> 24));
+				newKeys[2] = ComputeCrc32(newKeys[2], (byte)(newKeys[1] >> 24));
 			}
 
 			// The three keys are packed least significant byte first, four bytes each, into 12
@@ -129,6 +129,16 @@ namespace ICSharpCode.SharpZipLib.Encryption
 			result[11] = (byte)((newKeys[2] >> 24) & 0xff);
 
 			return result;
+		}
+
+		// The package's Crc32.ComputeCrc32 is internal: the same one-byte CRC-32 step, bit by bit.
+		static uint ComputeCrc32(uint oldCrc, byte bval)
+		{
+			uint crc = oldCrc ^ bval;
+			for (int k = 0; k < 8; ++k) {
+				crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+			}
+			return crc;
 		}
 		#endregion
 	}

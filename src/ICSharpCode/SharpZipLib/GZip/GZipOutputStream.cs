@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip.Compression;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 
@@ -97,7 +97,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 				throw new ArgumentOutOfRangeException("level");
 			}
 			
-			def.SetLevel(level);
+			deflater_.SetLevel(level);
 		}
 		
 		/// <summary>
@@ -106,7 +106,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 		/// <returns>The current compression level.</returns>
 		public int GetLevel()
 		{
-			return def.GetLevel();
+			return deflater_.GetLevel();
 		}
 		
 		/// <summary>
@@ -123,7 +123,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 				WriteHeader();
 			}
 			// The CRC covers the uncompressed bytes, as the footer requires.
-			crc.Update(buffer, offset, count);
+			crc.Update(new ArraySegment<byte>(buffer, offset, count));
 			base.Write(buffer, offset, count);
 		}
 		
@@ -140,7 +140,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 			// stream is closed only when IsStreamOwner is set.
 			Finish();
 			if ( IsStreamOwner ) {
-				baseOutputStream.Close();
+				baseOutputStream_.Close();
 			}
 		}
 		
@@ -161,7 +161,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 			
 			// ISIZE is the input length modulo 2^32, stored little-endian. For example, 0x00012345
 			// gives bytes 45 23 01 00.
-			int totalin = def.TotalIn;
+			int totalin = unchecked((int)deflater_.TotalIn);
 			int crcval = unchecked((int)( crc.Value & 0xFFFFFFFF));
 			
 			// The footer holds the CRC-32 followed by ISIZE, each as four little-endian bytes.
@@ -177,7 +177,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 					unchecked((byte)(totalin >> 24))
 				};
 			
-			baseOutputStream.Write(gzipFooter, 0, gzipFooter.Length);
+			baseOutputStream_.Write(gzipFooter, 0, gzipFooter.Length);
 		}
 		#endregion
 
@@ -208,7 +208,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 				gzipHeader[7] = (byte)(mod_time >> 24);
 				
 				// The header goes straight to the base stream, bypassing the deflater.
-				baseOutputStream.Write(gzipHeader, 0, gzipHeader.Length);
+				baseOutputStream_.Write(gzipHeader, 0, gzipHeader.Length);
 			}
 		}
 		#endregion
