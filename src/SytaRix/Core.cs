@@ -42,9 +42,9 @@ namespace SytaRix
             {
                 Directory.CreateDirectory(AppPath + "map_sql");
             }
-            if (!Directory.Exists(AppPath + "data"))
+            if (!Directory.Exists(AppPath + "Data"))
             {
-                Directory.CreateDirectory(AppPath + "data");
+                Directory.CreateDirectory(AppPath + "Data");
             }
 
             Settings = new Settings();

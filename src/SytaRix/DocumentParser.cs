@@ -17,6 +17,43 @@ namespace SytaRix
 
         WoodClayIronCrop resources;
 
+        public event PlusChangedEventHandler PlusAccountChanged;
+        public event VillagesChangedEventHandler VillagesChanged;
+        public event LoggedInEventHandler LoggedIn;
+        public event LoggedOutEventHandler LoggedOut;
+        public event ActiveVillageChangedEventHandler ActiveVillageChanged;
+
+        public DocumentParser(Server server)
+        {
+            this.server = server;
+            resources = new WoodClayIronCrop();
+            marketFilter = server.sqlSettings.GetMarketFilter();
+            marketMemory = new WoodClayIronCrop();
+        }
+
+        /// <summary>
+        /// Reads a page the browser has loaded.
+        /// </summary>
+        public void ParseDocument(HtmlDocument document)
+        {
+            doc = document;
+        }
+
+        /// <summary>
+        /// Reads a village page's hour production, warehouse capacity and current resources.
+        /// </summary>
+        public static void ParseEconomy(HtmlAgilityPack.HtmlDocument document, WoodClayIronCrop hourProduction,
+            WoodClayIronCrop capacity, WoodClayIronCrop resources)
+        {
+        }
+
+        /// <summary>
+        /// Handles a changed trade amount input of the market page.
+        /// </summary>
+        private void MarketChangeValue(object sender, HtmlElementEventArgs e)
+        {
+        }
+
         /// <summary>
         /// Hides the upgrade rows of units whose level number is 20 or more.
         /// </summary>

@@ -24,6 +24,9 @@ namespace SytaRix
 
 			foreach( Server server in Core.Servers ) {
 				tcServers.Controls.Add(server.Tab);
+				// Mono sizes a tab page only once the tab control has a handle, after the page's
+				// controls have loaded, so the page gets its size here.
+				server.Tab.Bounds = tcServers.DisplayRectangle;
 				server.ProgressChanged += BrowserProgressChanged;
 				server.StatusTextChanged += StatusTextChanged;
 			}

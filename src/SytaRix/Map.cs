@@ -628,6 +628,14 @@ namespace SytaRix
         {
         }
 
+        /// <summary>
+        /// Fills a square from the map data in the database; false when it found nothing.
+        /// </summary>
+        private bool LoadSquareFromCache(int sx, int sy)
+        {
+            return false;
+        }
+
         private void LoadSquares()
         {
             int centerX = mapSquares.GetLength(0) / 2;
@@ -1839,14 +1847,15 @@ namespace SytaRix
         private void pbMap_Resize(object sender, EventArgs e)
         {
             // Keeps the navigation panel at the bottom-right corner of the map picture, offset by
-            // the axis strips.
+            // the axis strips. Mono scales the control inside InitializeComponent, before it has
+            // a parent.
             pNavigate.Left = pbMap.Width - pNavigate.Width + pYAxis.Width;
             pNavigate.Top = pMap.Top + pbMap.Height - pNavigate.Height + pXAxis.Height;
 
             // Controls[0] is the front of the z-order, which ShowMap and HideMap set, so only a
             // map in front redraws. The timer restarts on each resize event, so the redraw happens
             // 250 ms after the last one.
-            if (Parent.Controls.Count > 1 && Parent.Controls[0] == this)
+            if (Parent != null && Parent.Controls.Count > 1 && Parent.Controls[0] == this)
             {
                 TimerResize.Stop();
                 TimerResize.Start();

@@ -86,6 +86,7 @@ namespace SytaRix
             DB = f.CreateConnection(); 
             DB.ConnectionString = "Data Source=" + Utils.ApplicationPath + "Data\\" + serverName + ".db3";
             DB.Open();
+            StringCompareCollation.Register(DB);
 
             using (DbCommand myCommand = DB.CreateCommand())
             {

@@ -4,7 +4,7 @@ using System.Net;
 using System.Data.Common;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using SytaRix.Core;
+using static SytaRix.Core;
 using ICSharpCode.SharpZipLib.GZip;
 
 namespace SytaRix 

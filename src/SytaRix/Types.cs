@@ -71,6 +71,32 @@ namespace SytaRix
         MiddleSquare
     }
 
+    public enum MsgType
+    {
+        NONE
+    }
+
+    /// <summary>
+    /// Ties of an alliance as stored in x_alliance.alliance_type: 1 confederacy, 2 NAP, 3 war.
+    /// </summary>
+    public enum DiplomacyType
+    {
+        None = 0,
+        Alliance,
+        NonAggressionPact,
+        Enemy
+    }
+
+    /// <summary>
+    /// The user's flag, cranny and note of one map field (x_flags).
+    /// </summary>
+    public class Flags
+    {
+        public int flagID;
+        public int cranny;
+        public string note;
+    }
+
     /// <summary>
     /// One side of a battle: troops, their upgrade levels and losses in the tribe's unit order.
     /// </summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
+using SytaRix.Lorberix.Popups;
 
 namespace SytaRix
 {
@@ -66,6 +68,86 @@ namespace SytaRix
             if (coordinate < -400)
                 return coordinate + 801;
             return coordinate;
+        }
+    
+        /// <summary>
+        /// Working area of the monitor under the mouse cursor.
+        /// </summary>
+        public static Rectangle GetCurrentMonitorRectangle()
+        {
+            return Screen.FromPoint(Cursor.Position).WorkingArea;
+        }
+
+        /// <summary>
+        /// Value of the Cookie header for plain requests to the server: the session cookie of its
+        /// sign-in, or "" before it.
+        /// </summary>
+        public static string GetUrlCookies(string serverName)
+        {
+            if (!Core.Servers.ContainsKey(serverName) || Core.Servers[serverName].Cookie == null)
+                return "";
+            return Core.Servers[serverName].Cookie;
+        }
+
+        /// <summary>
+        /// Image of the event type in the events image lists (att1, att2, att3, bau, def1, def2,
+        /// def3); -1 for types without one.
+        /// </summary>
+        public static int PopupTypeToImageIndex(PopupType type)
+        {
+            switch (type)
+            {
+                case PopupType.AttackOnMe: return 0;
+                case PopupType.MyAttack: return 1;
+                case PopupType.AttackOasis: return 2;
+                case PopupType.BuildComplete: return 3;
+                case PopupType.ArmyReturn: return 4;
+                case PopupType.Reinforcement: return 5;
+                case PopupType.ReinforcementOasis: return 6;
+                default: return -1;
+            }
+        }
+
+        public static string PopupTypeToString(PopupType type)
+        {
+            switch (type)
+            {
+                case PopupType.Message: return "Nová správa";
+                case PopupType.Report: return "Nové hlásenie";
+                case PopupType.BuildComplete: return "Výstavba";
+                case PopupType.AttackOnMe: return "Útok na tvoju dedinu";
+                case PopupType.MyAttack: return "Tvoj útok";
+                case PopupType.AttackOasis: return "Útok na tvoje údolie";
+                case PopupType.ArmyReturn: return "Návrat vojakov";
+                case PopupType.Reinforcement: return "Posila";
+                case PopupType.ReinforcementOasis: return "Posila do údolia";
+                default: return "Neznáma udalosť";
+            }
+        }
+
+        public static string ResourceTypeToString(int resource)
+        {
+            switch ((ResourceType)resource)
+            {
+                case ResourceType.Wood: return "Drevo";
+                case ResourceType.Clay: return "Hlina";
+                case ResourceType.Iron: return "Železo";
+                case ResourceType.Crop: return "Obilie";
+                default: return "";
+            }
+        }
+
+        /// <summary>
+        /// Fills a market offer's "%" cell: what is offered (q) against what is asked (q2), in
+        /// percent, green when the offer gives at least as much as it asks.
+        /// </summary>
+        public static void TradeRate(HtmlElement td, int q, int q2)
+        {
+            if (q2 == 0)
+                return;
+            int rate = (int)Math.Round(q * 100.0 / q2);
+            td.InnerText = rate + "%";
+            td.Style = "font-size: 0.7em; color: " + (rate >= 100 ? "#008000;" : "#c00000;");
         }
     }
 }

@@ -1,0 +1,16 @@
+namespace SytaRix.Lorberix.Popups
+{
+    public enum PopupType
+    {
+        Unknown,
+        Message,
+        Report,
+        BuildComplete,
+        AttackOnMe,
+        MyAttack,
+        AttackOasis,
+        ArmyReturn,
+        Reinforcement,
+        ReinforcementOasis
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SytaRix
+{
+    /// <summary>
+    /// One highlight rule of the map: a player or an alliance whose name matches a condition,
+    /// drawn in a colour, by priority.
+    /// </summary>
+    public partial class MapHighlightForm : Form
+    {
+        public MapHighlightForm()
+        {
+            InitializeComponent();
+            cbConditionType.SelectedIndex = (int)HighlightConditionType.CONTAINS;
+        }
+
+        public string ConditionText
+        {
+            get { return tbCondition.Text; }
+            set { tbCondition.Text = value; }
+        }
+
+        public int Priority
+        {
+            get { return (int)nudPriority.Value; }
+            set { nudPriority.Value = value; }
+        }
+
+        /// <summary>
+        /// ALLIANCE or PLAYER.
+        /// </summary>
+        public HighlightType HighlightType
+        {
+            get { return rbPlayer.Checked ? HighlightType.PLAYER : HighlightType.ALLIANCE; }
+            set
+            {
+                rbPlayer.Checked = (value == HighlightType.PLAYER);
+                rbAlliance.Checked = !rbPlayer.Checked;
+            }
+        }
+
+        public bool WarnBeforeAttack
+        {
+            get { return cbWarnBeforeAttack.Checked; }
+            set { cbWarnBeforeAttack.Checked = value; }
+        }
+
+        public HighlightConditionType ConditionType
+        {
+            get { return (HighlightConditionType)cbConditionType.SelectedIndex; }
+            set { cbConditionType.SelectedIndex = (int)value; }
+        }
+
+        public Color HighlightColor
+        {
+            get { return pColor.BackColor; }
+            set { pColor.BackColor = value; }
+        }
+
+        private void bColor_Click(object sender, EventArgs e)
+        {
+            using (ColorDialog colorDialog = new ColorDialog())
+            {
+                colorDialog.Color = HighlightColor;
+                if (colorDialog.ShowDialog(this) == DialogResult.OK)
+                    HighlightColor = colorDialog.Color;
+            }
+        }
+    }
+}

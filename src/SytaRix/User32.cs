@@ -1,0 +1,55 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SytaRix
+{
+    /// <summary>
+    /// The window calls the program makes of user32.dll, done through Windows Forms on the window
+    /// that owns the handle (user32.dll is absent under Mono).
+    /// </summary>
+    public static class User32
+    {
+        public enum ShowWindowCommands
+        {
+            ShowNoActivate = 4,
+            ShowNA = 8
+        }
+
+        public const ShowWindowCommands SW_SHOWNOACTIVATE = ShowWindowCommands.ShowNoActivate;
+        public const ShowWindowCommands SW_SHOWNA = ShowWindowCommands.ShowNA;
+        public const uint SWP_NOACTIVATE = 0x0010;
+        public static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
+
+        /// <summary>
+        /// Shows the window without taking the focus from the active one.
+        /// </summary>
+        public static bool ShowWindow(IntPtr hWnd, ShowWindowCommands command)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            bool wasVisible = control.Visible;
+            Form active = Form.ActiveForm;
+            control.Visible = true;
+            if (active != null && active != control && Form.ActiveForm != active)
+                active.Activate();
+            return wasVisible;
+        }
+
+        /// <summary>
+        /// Moves and sizes the window, keeping it over the others for HWND_TOPMOST.
+        /// </summary>
+        public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint flags)
+        {
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+                return false;
+            Form form = control as Form;
+            if (form != null && hWndInsertAfter == HWND_TOPMOST && !form.TopMost)
+                form.TopMost = true;
+            control.Bounds = new Rectangle(x, y, cx, cy);
+            return true;
+        }
+    }
+}
