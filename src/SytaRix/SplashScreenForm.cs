@@ -312,6 +312,8 @@ namespace SytaRix
 				if (!cancelDownloading) {
 					tr.Commit();
 					outcome = true;
+				} else {
+					tr.Rollback();
 				}
 			} catch(Exception ex) {
 				tr.Rollback();
