@@ -30,10 +30,17 @@ namespace SytaRix
             if (control == null)
                 return false;
             bool wasVisible = control.Visible;
-            Form active = Form.ActiveForm;
+            // Mono focuses every form it shows (and Form.ActiveForm stays null without a window
+            // manager), so the control that had the focus gets it back.
+            Control focused = null;
+            foreach (Form form in Application.OpenForms)
+                if (form != control && form.ContainsFocus)
+                    focused = form;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                focused = ((ContainerControl)focused).ActiveControl;
             control.Visible = true;
-            if (active != null && active != control && Form.ActiveForm != active)
-                active.Activate();
+            if (focused != null && !focused.Focused)
+                focused.Focus();
             return wasVisible;
         }
 
