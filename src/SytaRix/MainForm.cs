@@ -18,6 +18,9 @@ namespace SytaRix
 		public MainForm()
 		{
 			InitializeComponent();
+			// Mono's NotifyIcon(IContainer) does not add itself to the container, so the form's
+			// Dispose would leave the tray icon to a finalizer that fails after Windows Forms ends.
+			components.Add(niTray);
 
 			Core.Popups.SetTrayIcon(niTray);
 			niTray.Icon = Resources.MainIcon1;
