@@ -55,6 +55,10 @@ namespace SytaRix
             Form form = control as Form;
             if (form != null && hWndInsertAfter == HWND_TOPMOST && !form.TopMost)
                 form.TopMost = true;
+            // Without a window manager X keeps no window above the others: raise it, as
+            // SetWindowPos does.
+            if (hWndInsertAfter == HWND_TOPMOST)
+                control.BringToFront();
             control.Bounds = new Rectangle(x, y, cx, cy);
             return true;
         }
