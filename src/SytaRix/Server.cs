@@ -839,6 +839,7 @@ namespace SytaRix
             else
             {
                 tstbUrl.Text = url;
+                tsbStop.Enabled = !e.Cancel;
             }
 
             if (frmArmyTooltip != null && !frmArmyTooltip.IsDisposed)
@@ -1028,7 +1029,7 @@ namespace SytaRix
             {
                 ListViewItem lvi = lvVillages.SelectedItems[0];
                 string cid = ucMap.CIDForKID((int)lvi.Tag);
-                if (cid != null)
+                if (cid != "")
                 {
                     return;
                 }
@@ -1177,6 +1178,7 @@ namespace SytaRix
 
         public void LoginStateChange(bool logged)
         {
+            this.logged = logged;
             tsbMap.Enabled = logged;
             tsbAlliance.Enabled = logged;
             tsbMarket.Enabled = logged;
@@ -1239,6 +1241,9 @@ namespace SytaRix
                 tsbMap.DropDownItems.Insert(insertIndex, menuItem);
                 insertIndex++;
             }
+
+            // Events of villages no longer listed leave the events list.
+            EventsChange();
         }
 
 

@@ -154,7 +154,7 @@ namespace SytaRix
             webClient.Headers.Add(HttpRequestHeader.UserAgent, "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.0; SLCC1; .NET CLR 2.0.50727; Media Center PC 5.0; .NET CLR 3.0.04506; .NET CLR 1.1.4322)");
             webClient.Headers.Add(HttpRequestHeader.Accept, "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/x-ms-application, application/vnd.ms-xpsdocument, application/xaml+xml, application/x-ms-xbap, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, */*");
             webClient.Headers.Add(HttpRequestHeader.AcceptLanguage, "sk");
-            webClient.Headers.Add(HttpRequestHeader.Referer, "http://s1.lorberix.cz/dorf1.php");
+            webClient.Headers.Add(HttpRequestHeader.Referer, "http://" + server.ServerName + "/dorf1.php");
             // WebHeaderCollection.Add(string) expects a single "name:value" string, hence the
             // "Cookie:" prefix.
             webClient.Headers.Add("Cookie:" + Utils.GetUrlCookies(server.ServerName));
@@ -179,7 +179,7 @@ namespace SytaRix
 
         /// <summary>
         /// Order: a cancelled download is ignored, a failed one backs off 3 to 5 minutes, and a
-        /// successful one parses economy, then events, then messages.
+        /// successful one parses economy, troops, then events, then messages.
         /// </summary>
         public void webClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
@@ -202,6 +202,7 @@ namespace SytaRix
             doc.LoadHtml(str);
 
             DocumentParser.ParseEconomy(doc, HourProduction, Capacity, Resources);
+            ParseInfo(str);
             ParseEvents(str);
             ParseMsgAndReport(str);
         }
@@ -377,13 +378,14 @@ namespace SytaRix
             foreach (Match m in matches)
             {
                 popupType = PopupType.Unknown;
+                buildingName = "";
                 switch (m.Groups["img"].Value)
                 {
                     case "del":
                         popupType = PopupType.BuildComplete;
                         // The building name is the text of the first <td> cell in the matched row.
                         Match buildingMatch = Regex.Match(m.Groups["html"].Value, @"(?<=<td>)[^<]+(?=</td>)", RegexOptions.IgnoreCase);
-                        buildingName = buildingMatch.Value;
+                        buildingName = HttpUtility.HtmlDecode(buildingMatch.Value);
                         buildingsUnderConstruction.Add(buildingName);
                         break;
                     case "att1":

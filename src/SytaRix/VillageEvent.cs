@@ -107,9 +107,9 @@ namespace SytaRix
                 }
                 else
                 {
-                    // The time left is held as a DateTime counted from tick zero, so its time of
-                    // day reads as the hours and minutes remaining.
-                    DateTime span = new DateTime(overTime.Ticks - DateTime.Now.Ticks);
+                    // The time left as hours and minutes; the hours go past 24, so an event 27 h
+                    // and 5 min away shows 27:05.
+                    TimeSpan span = overTime - DateTime.Now;
                     // 600000000 ticks of 100 ns each are 60 seconds, so anything shorter shows as
                     // under a minute.
                     if (span.Ticks < 600000000)
@@ -118,7 +118,7 @@ namespace SytaRix
                     }
                     else
                     {
-                        return span.ToShortTimeString();
+                        return string.Format("{0}:{1:00}", (int)span.TotalHours, span.Minutes);
                     }
                 }
             }
