@@ -70,6 +70,10 @@ namespace SytaRix
         {
             InitializeComponent();
 
+            // Mono lays a ToolStripTextBox out at the width of its text (0 when empty): the URL
+            // box keeps the designer's width, 350.
+            tstbUrl.TextBox.MinimumSize = tstbUrl.TextBox.MaximumSize = new Size(350, 0);
+
             scMain.Panel2Collapsed = true;
 
             serverName = name;
@@ -260,8 +264,9 @@ namespace SytaRix
         {
             isTabActive = true;
 
+            // Mono's StatusText is null until the first status change.
             if (StatusTextChanged != null)
-                StatusTextChanged(this, Browser.StatusText.Replace("&", "&&"));
+                StatusTextChanged(this, (Browser.StatusText ?? "").Replace("&", "&&"));
 
             if (ProgressChanged != null)
                 if (Browser.IsBusy)
