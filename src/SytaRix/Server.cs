@@ -70,6 +70,10 @@ namespace SytaRix
         {
             InitializeComponent();
 
+            // Mono lays a ToolStripTextBox out at the width of its text (0 when empty): the URL
+            // box keeps the designer's width, 350.
+            tstbUrl.TextBox.MinimumSize = tstbUrl.TextBox.MaximumSize = new Size(350, 0);
+
             scMain.Panel2Collapsed = true;
 
             serverName = name;
@@ -260,8 +264,9 @@ namespace SytaRix
         {
             isTabActive = true;
 
+            // Mono's StatusText is null until the first status change.
             if (StatusTextChanged != null)
-                StatusTextChanged(this, Browser.StatusText.Replace("&", "&&"));
+                StatusTextChanged(this, (Browser.StatusText ?? "").Replace("&", "&&"));
 
             if (ProgressChanged != null)
                 if (Browser.IsBusy)
@@ -839,6 +844,7 @@ namespace SytaRix
             else
             {
                 tstbUrl.Text = url;
+                tsbStop.Enabled = !e.Cancel;
             }
 
             if (frmArmyTooltip != null && !frmArmyTooltip.IsDisposed)
@@ -1028,7 +1034,7 @@ namespace SytaRix
             {
                 ListViewItem lvi = lvVillages.SelectedItems[0];
                 string cid = ucMap.CIDForKID((int)lvi.Tag);
-                if (cid != null)
+                if (cid != "")
                 {
                     return;
                 }
@@ -1177,6 +1183,7 @@ namespace SytaRix
 
         public void LoginStateChange(bool logged)
         {
+            this.logged = logged;
             tsbMap.Enabled = logged;
             tsbAlliance.Enabled = logged;
             tsbMarket.Enabled = logged;
@@ -1239,6 +1246,9 @@ namespace SytaRix
                 tsbMap.DropDownItems.Insert(insertIndex, menuItem);
                 insertIndex++;
             }
+
+            // Events of villages no longer listed leave the events list.
+            EventsChange();
         }
 
 
