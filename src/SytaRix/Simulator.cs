@@ -91,11 +91,11 @@ namespace SytaRix {
                 if (AttackerRace == RaceType.Gaul) {
                     // Scouts use the fixed 35 instead of their Attack stat. The scout is slot 2
                     // for Gauls and slot 3 for Romans and Teutons, matching IsScouting.
-                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Gallic[2].CropX / 7)) * (Math.Pow(1.007, Attacker.Levels[2]) - 1))) * Attacker.Troops[2]);
+                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Gallic[2].CropX / 7d)) * (Math.Pow(1.007, Attacker.Levels[2]) - 1))) * Attacker.Troops[2]);
                 } else if (AttackerRace == RaceType.Roman) {
-                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Roman[3].CropX / 7)) * (Math.Pow(1.007, Attacker.Levels[3]) - 1))) * Attacker.Troops[3]);
+                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Roman[3].CropX / 7d)) * (Math.Pow(1.007, Attacker.Levels[3]) - 1))) * Attacker.Troops[3]);
                 } else if (AttackerRace == RaceType.Teuton) {
-                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Teutonic[3].CropX / 7)) * (Math.Pow(1.007, Attacker.Levels[3]) - 1))) * Attacker.Troops[3]);
+                    TotalAtaque = ((Capacidad_Acechar + ((Capacidad_Acechar + (300 * Troops.Teutonic[3].CropX / 7d)) * (Math.Pow(1.007, Attacker.Levels[3]) - 1))) * Attacker.Troops[3]);
                 }
             }
 
@@ -131,9 +131,9 @@ namespace SytaRix {
                 Defensa_Total = DefenseTotal(AtaqueInfanteria, AtaqueCaballeria, Defensa_Infanteria, Defensa_Caballeria);
             } else {
                 // Calcular la fuerza de defensa contra el ataque acechar
-                Defensa_Total = ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Gallic[2].CropX / 7)) * (Math.Pow(1.007, DefenderGaul.Levels[2]) - 1))) * DefenderGaul.Troops[2]) +
-                    ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Roman[3].CropX / 7)) * (Math.Pow(1.007, DefenderRoman.Levels[3]) - 1))) * DefenderRoman.Troops[3]) +
-                    ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Teutonic[3].CropX / 7)) * (Math.Pow(1.007, DefenderTeuton.Levels[3]) - 1))) * DefenderTeuton.Troops[3]);
+                Defensa_Total = ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Gallic[2].CropX / 7d)) * (Math.Pow(1.007, DefenderGaul.Levels[2]) - 1))) * DefenderGaul.Troops[2]) +
+                    ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Roman[3].CropX / 7d)) * (Math.Pow(1.007, DefenderRoman.Levels[3]) - 1))) * DefenderRoman.Troops[3]) +
+                    ((Defensa_Acechar + ((Defensa_Acechar + (300 * Troops.Teutonic[3].CropX / 7d)) * (Math.Pow(1.007, DefenderTeuton.Levels[3]) - 1))) * DefenderTeuton.Troops[3]);
             }
 
             // Sumar la defensa del Palacio

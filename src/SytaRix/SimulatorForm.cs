@@ -1004,10 +1004,10 @@ namespace SytaRix
 			// Index 3 is the nature entry. The attacker combo has only three items, so swapping
 			// would assign it an index it doesn't have.
 			bReverse.Enabled = (cbDefender.SelectedIndex != 3);
-			RaceType race = (cbDefender.SelectedIndex == 3 ? RaceType.Unknown : (RaceType)cbDefender.SelectedIndex + 1);
+			RaceType race = (cbDefender.SelectedIndex == 3 ? RaceType.Nature : (RaceType)cbDefender.SelectedIndex + 1);
 			simulatorBox2.SetRace(race);
 
-			bool visible = (race != RaceType.Unknown);
+			bool visible = (race != RaceType.Nature);
 			simulatorBox3.Visible = visible;
 			simulatorBox4.Visible = visible;
 			pb11.Visible = visible;
@@ -1141,7 +1141,7 @@ namespace SytaRix
 
 			tbACropX.Text = Simulator.CalculateCapacityLost(raceA, attacker).ToString("N0");
 
-			// Defender costs and the capacity label are only computed for a player defender.
+			// Defender costs are only computed for a player defender.
 			if (!nature)
 			{
 				Army defender = null;
@@ -1201,8 +1201,9 @@ namespace SytaRix
 				tbD3Clay.Text = cost.Clay.ToString("N0");
 				tbD3Iron.Text = cost.Iron.ToString("N0");
 				tbD3Crop.Text = cost.Crop.ToString("N0");
-				lCapacity.Text = "Celková nosnosť: " + Simulator.CalculateLup(raceA, attacker).ToString("N0");
 			}
+
+			lCapacity.Text = "Celková nosnosť: " + Simulator.CalculateLup(raceA, attacker).ToString("N0");
 
 		}
 
