@@ -12,6 +12,19 @@ namespace SytaRix
             this.InitializeComponent();
         }
 
+        /// <summary>
+        /// Mono focuses a form the first time it is shown, whatever User32.ShowWindow asks, so the
+        /// focus goes straight back to the control that lost it.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            const int WM_SETFOCUS = 0x0007;
+            Control previous = (m.Msg == WM_SETFOCUS ? Control.FromHandle(m.WParam) : null);
+            if (previous != null)
+                previous.Focus();
+        }
+
         public void ShowTooltip(int imageIndex, bool speedServer)
         {
             int x = Cursor.Position.X + 15;
