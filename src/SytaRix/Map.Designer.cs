@@ -670,6 +670,7 @@ namespace SytaRix {
             this.toolStripMenuItem7.Name = "toolStripMenuItem7";
             this.toolStripMenuItem7.Size = new System.Drawing.Size(187, 22);
             this.toolStripMenuItem7.Text = "Vymazať cache mapy";
+            this.toolStripMenuItem7.Click += new System.EventHandler(this.toolStripMenuItem7_Click);
             // 
             // TimerPopup
             // 

@@ -115,13 +115,12 @@ namespace SytaRix
 
             Point mapXY = Utils.KIDToXY(mapPosition);
 
-            // The window spans columns × 7 fields, split around the centre. Example: 3 columns
-            // around x = 10 give minX = 10 − 10 = 0 and maxX = 0 + 21 = 21. The Y extent also uses
-            // the column count.
+            // The window spans columns × 7 by rows × 7 fields, split around the centre. Example: 3
+            // columns around x = 10 give minX = 10 − 10 = 0 and maxX = 0 + 21 = 21.
             int minX = mapXY.X - (int)Math.Floor((double)mapSquares.GetLength(0) * 7 / 2);
-            int maxY = mapXY.Y + (int)Math.Floor((double)mapSquares.GetLength(0) * 7 / 2);
+            int maxY = mapXY.Y + (int)Math.Floor((double)mapSquares.GetLength(1) * 7 / 2);
             int maxX = minX + (mapSquares.GetLength(0) * 7);
-            int minY = maxY - (mapSquares.GetLength(0) * 7);
+            int minY = maxY - (mapSquares.GetLength(1) * 7);
 
             string whereCommandX;
             // The world runs from -400 to 400, which is 801 fields, so an edge beyond it is moved
@@ -465,9 +464,11 @@ namespace SytaRix
 
             // Vyslednú cachu zoradíme a nadbytočné štvorce z nej odstránime spolu s ich bmp.
             List<SquareItemEx> lsq = new List<SquareItemEx>(squareCache.Values);
-            // The order comes from SquareItemEx's comparison. Entries at index
-            // map_max_cached_items (default 50) and beyond are removed and their bitmaps disposed.
+            // SquareItemEx sorts oldest first, so the list is reversed to put the newest first.
+            // Entries at index map_max_cached_items (default 50) and beyond are removed and their
+            // bitmaps disposed.
             lsq.Sort();
+            lsq.Reverse();
 
             int maxSquares = server.sqlSettings.GetSetting("map_max_cached_items", 50);
             for (int i = lsq.Count - 1; i >= 0; i--)
@@ -551,6 +552,10 @@ namespace SytaRix
             // Zobrazenie/Skrytie tlačidiel.
             ButtonsVisibility(false);
 
+            // -1 stands for no position and is replaced by a fixed default KID.
+            if (kid == -1)
+                kid = 320801;
+
             nudXPos.Value = (Decimal)Utils.KIDToXY(kid).X;
             nudYPos.Value = (Decimal)Utils.KIDToXY(kid).Y;
 
@@ -558,10 +563,6 @@ namespace SytaRix
 
             this.BringToFront();
             this.Update();
-
-            // -1 stands for no position and is replaced by a fixed default KID.
-            if (kid == -1)
-                kid = 320801;
 
             // Nastavenie premennej mapPosition na začiatok
             mapPosition = kid;
@@ -633,7 +634,32 @@ namespace SytaRix
         /// </summary>
         private bool LoadSquareFromCache(int sx, int sy)
         {
-            return false;
+            // The database is read once per ShowMap, for the whole window.
+            if (!loadedFromSql)
+                LoadFromSQL();
+
+            SquareItem si = mapSquares[sx, sy];
+            int kid = si.KID;
+            bool found = false;
+
+            // Cell (x, y) is the field at (cx + x − 3, cy + 3 − y), row 0 north, as ParseMap
+            // places them.
+            for (int y = 0; y < 7; y++)
+                for (int x = 0; x < 7; x++)
+                {
+                    MapItem mi;
+                    int itemKid = Utils.KIDOffset(kid, x - 3, 3 - y);
+
+                    if (sqlData.TryGetValue(itemKid, out mi))
+                    {
+                        si.items[x, y] = mi;
+                        found = true;
+                    }
+                    else
+                        si.items[x, y].kid = itemKid;
+                }
+
+            return found;
         }
 
         private void LoadSquares()
@@ -897,14 +923,22 @@ namespace SytaRix
 
                     // The reply is an array of arrays of cells. It is flattened into jsa and must
                     // total exactly 49 cells, otherwise the square is marked as failed.
-                    JsonArray jsaFirst = (JsonArray)JsonConvert.Import(html);
+                    // A reply that is no such array leaves jsa empty.
                     JsonArray jsa = new JsonArray();
-
-                    for (int i = 0; i < jsaFirst.Length; i++)
+                    try
                     {
-                        JsonArray jsaSecond = jsaFirst.GetArray(i);
-                        for (int j = 0; j < jsaSecond.Length; j++)
-                            jsa.Add(jsaSecond.GetArray(j));
+                        JsonArray jsaFirst = (JsonArray)JsonConvert.Import(html);
+
+                        for (int i = 0; i < jsaFirst.Length; i++)
+                        {
+                            JsonArray jsaSecond = jsaFirst.GetArray(i);
+                            for (int j = 0; j < jsaSecond.Length; j++)
+                                jsa.Add(jsaSecond.GetArray(j));
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        jsa = new JsonArray();
                     }
 
                     // Potvrdíme správnosť importovaných dát.
@@ -1002,7 +1036,7 @@ namespace SytaRix
                                                 if (tribe != null)
                                                 {
                                                     mi.race = (RaceType)Convert.ToInt32(tribe);
-                                                    sqlRaces.Add(mi.username, mi.race);
+                                                    sqlRaces[mi.username] = mi.race;
                                                 }
                                             }
                                         }
@@ -1143,10 +1177,9 @@ namespace SytaRix
             int centerX = mapSquares.GetLength(0) / 2;
             int centerY = mapSquares.GetLength(1) / 2;
 
-            // && binds tighter than ||, so the loop runs while size ≤ rows, or while size ≤ 3 and
-            // size ≤ columns. For a 5 × 3 grid that gives sizes 1 and 3. Each pass repaints the
-            // whole size × size block, not only its ring.
-            for (int size = 1; size <= 3 && size <= mapSquares.GetLength(0) || size <= mapSquares.GetLength(1); size += 2)
+            // Sizes grow until the block covers both the columns and the rows, as in LoadSquares.
+            // Each pass repaints the whole size × size block, not only its ring.
+            for (int size = 1; size <= mapSquares.GetLength(0) || size <= mapSquares.GetLength(1); size += 2)
             {
                 int x = centerX - size / 2;
                 int y = centerY - size / 2;
@@ -1295,10 +1328,10 @@ namespace SytaRix
 				int posY = square.drawPosition.Y + y * 29;
 
                 // Only one highlight applies per cell, in this order: race, alliance, player, free
-                // oasis, population, field type. Population band n matches 100·n − 100 <
-                // population < 100·n with both ends excluded. Example: n = 3 matches 201..299, and
-                // n = 11 also matches anything above 1000. A free oasis has no owner, population
-                // -1 and an image of "o" plus one digit.
+                // oasis, population, field type. Population band n matches 100·n − 100 ≤
+                // population < 100·n. Example: n = 3 matches 200..299, and n = 11 also matches
+                // anything above 1000. A free oasis has no owner, population -1 and an image of
+                // "o" plus its number 1..12.
                 Brush hlbr = null;
 
                 // Natar and unknown races get no race highlight.
@@ -1330,12 +1363,12 @@ namespace SytaRix
                     hlbr = new SolidBrush(Color.FromArgb(64, Color.Blue));
                 else if (HLPlayer != null && mi.username == HLPlayer)
                     hlbr = new SolidBrush(Color.FromArgb(64, Color.Blue));
-                else if (HLFreeOase && mi.username == "" && mi.population == -1 && Regex.IsMatch(mi.image, @"^o\d$"))
+                else if (HLFreeOase && mi.username == "" && mi.population == -1 && Regex.IsMatch(mi.image, @"^o\d+$"))
                     hlbr = new SolidBrush(Color.FromArgb(64, Color.Blue));
                 else if (
                             (HLPopulation != 0 &&
                             mi.population < (HLPopulation * 100) &&
-                            mi.population > ((HLPopulation * 100) - 100)
+                            mi.population >= ((HLPopulation * 100) - 100)
                             )
                             || (HLPopulation == 11 && mi.population > 1000)
                         )
@@ -1991,6 +2024,7 @@ namespace SytaRix
 
 			frmNote fn = new frmNote();
 			fn.ShowNote(server, mi);
+			KeepFlags(mi);
 
 			this.RedrawMap();
 		}
@@ -2011,6 +2045,7 @@ namespace SytaRix
                 return;
 
 			mi.flagID = flagTag;
+			KeepFlags(mi);
 
             // Nastavenie značky v DB
             using (DbCommand cmd = DB.CreateCommand())
@@ -2058,6 +2093,18 @@ namespace SytaRix
 		}
 
         /// <summary>
+        /// Keeps the field's flag, cranny and note for the squares drawn again after a download.
+        /// </summary>
+        private void KeepFlags(MapItem mi)
+        {
+            Flags f = new Flags();
+            f.flagID = mi.flagID;
+            f.cranny = mi.cranny;
+            f.note = mi.note;
+            sqlFlagsEx[mi.kid] = f;
+        }
+
+        /// <summary>
         /// Pokus o otvorenie Context Menu.
         /// </summary>
 		private void cmsMap_Opening(object sender, CancelEventArgs e)
@@ -2082,6 +2129,14 @@ namespace SytaRix
             // Enabled whenever any highlight mode is active.
             tsmiCancelHighlight.Enabled = (HLRace || HLAlly != null || HLPlayer != null || HLPopulation > 0 || HLFreeOase || HLFields > 0);
 		}
+
+        /// <summary>
+        /// Vymaže cache mapy.
+        /// </summary>
+        private void toolStripMenuItem7_Click(object sender, EventArgs e)
+        {
+            server.tsmiClearCache_Click(sender, e);
+        }
 
         /// <summary>
         /// Zobrazí alebo skryje značky na mape.

@@ -686,7 +686,7 @@ namespace SytaRix
             webClient.Headers.Add(System.Net.HttpRequestHeader.Accept,
                 "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/x-ms-application, application/vnd.ms-xpsdocument, application/xaml+xml, application/x-ms-xbap, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, */*");
             webClient.Headers.Add(System.Net.HttpRequestHeader.AcceptLanguage, "sk");
-            webClient.Headers.Add(System.Net.HttpRequestHeader.Referer, "http://s1.lorberix.cz/karte.php");
+            webClient.Headers.Add(System.Net.HttpRequestHeader.Referer, "http://" + serverData.ServerName + "/karte.php");
             // The game page needs the browser session cookies for the server to return the tile
             // details.
             webClient.Headers.Add("Cookie:" + Utils.GetUrlCookies(serverData.ServerName));
@@ -711,10 +711,9 @@ namespace SytaRix
 
                 UTF8Encoding encoding = new UTF8Encoding();
                 string html = encoding.GetString(e.Result);
-                // The field layout type is the single digit after "f" in the first matching div,
-                // so only types 1 to 9 can be read here; types 10 to 12 from SetResources never
-                // come from this match.
-                System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(html, "<div id=\"f(\\d)\"></div>");
+                // The field layout type is the number after "f" in the first matching div, 1 to
+                // 12.
+                System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(html, "<div id=\"f(\\d+)\"></div>");
                 if (m.Success)
                 {
                     int rtype = int.Parse(m.Groups[1].Value);

@@ -568,12 +568,15 @@ namespace SytaRix
                         url += "?newdid=" + activeVillageID;
                 }
 
+                // Hidden first: a karte.php link without c= shows the map from Browser_Navigating,
+                // inside Navigate.
+                HideMap();
+
                 if (url.StartsWith("http"))
                     Browser.Navigate(url);
                 else
                     Browser.Navigate("http://" + serverName + "/" + url);
 
-                HideMap();
                 return true;
             }
             catch
@@ -1005,7 +1008,7 @@ namespace SytaRix
         }
 
 
-        void tsmiClearCache_Click(object sender, EventArgs e)
+        internal void tsmiClearCache_Click(object sender, EventArgs e)
         {
             using (DbCommand myCommand = DB.CreateCommand())
             {
