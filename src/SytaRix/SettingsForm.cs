@@ -586,8 +586,8 @@ namespace SytaRix
             {
                 // vymazanie udalosti
                 lvFlagTypes.SelectedItems[0].Remove();
+                SettingChanged(sender, e);
             }
-            SettingChanged(sender, e);
         }
 
         private void lvPopups_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
