@@ -29,6 +29,11 @@ namespace SytaRix
         public SettingsForm()
         {
             InitializeComponent();
+
+            // Mono lays a NumericUpDown's text box under its arrows, which hid right-aligned numbers.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (NumericUpDown nud in new NumericUpDown[] { nudMaxCacheItems, nudMapMaxCenter, nudMapMaxMiddle, nudMapInterval, nudMapX, nudMapY })
+                    nud.TextAlign = HorizontalAlignment.Left;
         }
 
         private void Settings_Load(object sender, EventArgs e)
@@ -498,7 +503,10 @@ namespace SytaRix
 
         private void lvFlagTypes_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
-            e.DrawDefault = true;
+            // Mono raises DrawSubItem, which paints the colour cell, only when DrawItem leaves
+            // DrawDefault false (the cells then draw themselves); .NET raises it in Details view
+            // either way.
+            e.DrawDefault = Type.GetType("Mono.Runtime") == null;
         }
 
         private void tsmiEventChangeText_Click(object sender, EventArgs e)
@@ -597,7 +605,8 @@ namespace SytaRix
 
         private void lvPopups_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
-            e.DrawDefault = true;
+            // See lvFlagTypes_DrawItem.
+            e.DrawDefault = Type.GetType("Mono.Runtime") == null;
         }
 
         private void lvPopups_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
@@ -671,6 +680,10 @@ namespace SytaRix
 
         private void SettingsForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono raises FormClosing as soon as bSave sets the DialogResult, before bSave_Click
+            // saves, so the question would come on Save.
+            if (Type.GetType("Mono.Runtime") != null && DialogResult == DialogResult.OK)
+                return;
             SettingChangedQuestion();
         }
 
@@ -842,7 +855,8 @@ namespace SytaRix
 
         private void lvHighlights_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
-            e.DrawDefault = true;
+            // See lvFlagTypes_DrawItem.
+            e.DrawDefault = Type.GetType("Mono.Runtime") == null;
         }
 
         private void lvHighlights_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)

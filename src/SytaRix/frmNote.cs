@@ -36,6 +36,10 @@ namespace SytaRix
         public frmNote()
         {
             this.InitializeComponent();
+
+            // Mono lays a NumericUpDown's text box under its arrows, which hid right-aligned numbers.
+            if (Type.GetType("Mono.Runtime") != null)
+                this.udCranny.TextAlign = HorizontalAlignment.Left;
         }
 
         public void ShowNote(Server sd, MapItem mi)
