@@ -90,6 +90,7 @@ namespace SytaRix
         public Map(Server server, DbConnection db)
         {
             InitializeComponent();
+            Utils.FixForMono(nudXPos, nudYPos);
 
             this.server = server;
             this.DB = db;

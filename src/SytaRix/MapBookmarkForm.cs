@@ -12,6 +12,7 @@ namespace SytaRix
         public MapBookmarkForm()
         {
             InitializeComponent();
+            Utils.FixForMono(nudX, nudY);
         }
 
         public int XPos

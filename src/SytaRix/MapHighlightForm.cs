@@ -13,6 +13,7 @@ namespace SytaRix
         public MapHighlightForm()
         {
             InitializeComponent();
+            Utils.FixForMono(nudPriority);
             cbConditionType.SelectedIndex = (int)HighlightConditionType.CONTAINS;
         }
 

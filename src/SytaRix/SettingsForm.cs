@@ -30,10 +30,7 @@ namespace SytaRix
         {
             InitializeComponent();
 
-            // Mono lays a NumericUpDown's text box under its arrows, which hid right-aligned numbers.
-            if (Type.GetType("Mono.Runtime") != null)
-                foreach (NumericUpDown nud in new NumericUpDown[] { nudMaxCacheItems, nudMapMaxCenter, nudMapMaxMiddle, nudMapInterval, nudMapX, nudMapY })
-                    nud.TextAlign = HorizontalAlignment.Left;
+            Utils.FixForMono(nudMaxCacheItems, nudMapMaxCenter, nudMapMaxMiddle, nudMapInterval, nudMapX, nudMapY);
         }
 
         private void Settings_Load(object sender, EventArgs e)

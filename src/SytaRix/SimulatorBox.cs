@@ -959,27 +959,11 @@ namespace SytaRix
             nudLevels[6] = nudLevel6; nudLevels[7] = nudLevel7; nudLevels[8] = nudLevel8;
             nudLevels[9] = nudLevel9;
 
-            for (int i = 0; i < 10; i++)
-            {
-                FixForMono(nudTroops[i]);
-                FixForMono(nudLosts[i]);
-                FixForMono(nudLevels[i]);
-            }
+            Utils.FixForMono(nudTroops);
+            Utils.FixForMono(nudLosts);
+            Utils.FixForMono(nudLevels);
             // Mono scales the box's controls for the font but not the box, which cut off the tenth troop.
             AutoSize = true;
-        }
-
-        /// <summary>
-        /// Mono lays a NumericUpDown's text box under its arrows, which hid right-aligned numbers,
-        /// and drops a typed number whose text changed only once since the control last wrote it.
-        /// </summary>
-        internal static void FixForMono(NumericUpDown nud)
-        {
-            if (Type.GetType("Mono.Runtime") == null)
-                return;
-            nud.TextAlign = HorizontalAlignment.Left;
-            System.Reflection.PropertyInfo userEdit = typeof(UpDownBase).GetProperty("UserEdit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            nud.TextChanged += delegate { userEdit.SetValue(nud, true, null); };
         }
 
         /// <summary>

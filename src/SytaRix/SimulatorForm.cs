@@ -983,9 +983,7 @@ namespace SytaRix
 			//
 			InitializeComponent();
 
-			// Under Mono these boxes hide and drop typed numbers as the troop boxes do.
-			foreach (NumericUpDown nud in new NumericUpDown[] { nudAttPopulatio, nudDefPopulation, nudWall, nudPalace })
-				SimulatorBox.FixForMono(nud);
+			Utils.FixForMono(nudAttPopulatio, nudDefPopulation, nudWall, nudPalace);
 
 			cbAttacker.SelectedIndex = 0;
 			cbDefender.SelectedIndex = 0;

@@ -71,6 +71,23 @@ namespace SytaRix
         }
     
         /// <summary>
+        /// Under Mono a NumericUpDown lays its text box under its arrows, which hides right-aligned
+        /// numbers, and drops a typed number whose text changed only once since the control last
+        /// wrote it. Does nothing on .NET.
+        /// </summary>
+        public static void FixForMono(params NumericUpDown[] boxes)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            System.Reflection.PropertyInfo userEdit = typeof(UpDownBase).GetProperty("UserEdit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            foreach (NumericUpDown nud in boxes)
+            {
+                nud.TextAlign = HorizontalAlignment.Left;
+                nud.TextChanged += delegate { userEdit.SetValue(nud, true, null); };
+            }
+        }
+
+        /// <summary>
         /// Working area of the monitor under the mouse cursor.
         /// </summary>
         public static Rectangle GetCurrentMonitorRectangle()

@@ -37,9 +37,7 @@ namespace SytaRix
         {
             this.InitializeComponent();
 
-            // Mono lays a NumericUpDown's text box under its arrows, which hid right-aligned numbers.
-            if (Type.GetType("Mono.Runtime") != null)
-                this.udCranny.TextAlign = HorizontalAlignment.Left;
+            Utils.FixForMono(this.udCranny);
         }
 
         public void ShowNote(Server sd, MapItem mi)
