@@ -69,6 +69,8 @@ namespace SytaRix.Tests
             server = Core.Servers[Name];
             if (Core.frmMain == null)
                 Core.frmMain = new MainForm();
+            // The size the main window gives a server tab, whichever test made the main window.
+            server.Tab.Size = new Size(921, 616);
             server.SettingsReload();
             return server;
         }
