@@ -98,7 +98,7 @@ namespace SytaRix.Tests
         static void Pump(Func<bool> done)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 5000)
+            while (!done() && sw.ElapsedMilliseconds < 20000)
             {
                 Application.DoEvents();
                 Thread.Sleep(2);

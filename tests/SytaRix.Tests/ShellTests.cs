@@ -206,6 +206,7 @@ namespace SytaRix.Tests
         public void PopupsStackAtTheBottomRightWithoutTakingFocusOneAnEventUntilTheSettingsTurnThemOff()
         {
             string name = "popups.shell";
+            Directory.CreateDirectory(Utils.ApplicationPath + "Data");
             if (!Core.Servers.ContainsKey(name))
                 Core.Servers.Add(name);
             SQLSettings settings = Core.Servers[name].sqlSettings;
