@@ -31,6 +31,8 @@ namespace SytaRix
         int activeVillageID = -1;
         bool? plusAccount;
         Dictionary<int, Village> villages = new Dictionary<int, Village>();
+        // What binds the open overview page to the polling; the next page ends it.
+        List<OneWayBinding> overviewBindings = new List<OneWayBinding>();
 
         public DocumentParser(Server server)
         {
@@ -97,6 +99,7 @@ namespace SytaRix
             ModifyBlacksmithAndArmoury();
             InsertMarketFilter();
             InsertMarketMemory();
+            FillVillageOverview();
 
             // The army tooltip over every unit image.
             foreach (HtmlElement img in doc.Images)
@@ -242,6 +245,66 @@ namespace SytaRix
                     }
                 }
                 transaction.Commit();
+            }
+        }
+
+        /// <summary>
+        /// The village overview (dorf3.php) of an account without plus, whose value cells the game
+        /// leaves empty: a village's row, found by its newdid link, gets its polled attacks,
+        /// building and troops, on the resources view (s=2) its amounts and on the warehouse view
+        /// (s=3) its fill percentages; the sum row of those two views gets the server's sums.
+        /// Amounts and percentages follow the polling while the page is open.
+        /// </summary>
+        void FillVillageOverview()
+        {
+            foreach (OneWayBinding binding in overviewBindings)
+                binding.Deactivate();
+            overviewBindings.Clear();
+
+            HtmlElement overview = doc.GetElementById("overview");
+            if (overview == null || server.PlusAccount || !doc.Url.AbsolutePath.EndsWith("dorf3.php"))
+                return;
+            string view = Regex.Match(doc.Url.Query, @"[?&]s=(\d+)").Groups[1].Value;
+            foreach (HtmlElement row in overview.GetElementsByTagName("tr"))
+            {
+                HtmlElementCollection cells = row.Children;
+                Match did = Regex.Match(row.InnerHtml ?? "", @"newdid=(\d+)");
+                Village village;
+                if (did.Success && villages.TryGetValue(int.Parse(did.Groups[1].Value), out village))
+                {
+                    bool polled = village.Capacity[0] != int.MinValue;
+                    if (view == "2")
+                        BindCells(cells, village.Resources, "", polled);
+                    else if (view == "3")
+                        BindCells(cells, village.Percentage, "%", polled);
+                    else
+                    {
+                        string[] html = { village.AttacksToHtml(), village.BuildingsToHtml(), village.TroopsToHtml() };
+                        for (int i = 0; i < html.Length && i + 1 < cells.Count; i++)
+                            if (html[i] != null)
+                                cells[i + 1].InnerHtml = html[i];
+                    }
+                }
+                else if (ClassOf(row) == "sum" && view == "2")
+                    BindCells(cells, server.ResourcesSum, "", true);
+                else if (ClassOf(row) == "sum" && view == "3")
+                    BindCells(cells, server.PercentageSum, "%", true);
+            }
+        }
+
+        /// <summary>
+        /// Binds the four cells after a row's first to wood, clay, iron and crop of the source,
+        /// shown with the unit after the number; a source already polled fills them at once.
+        /// </summary>
+        void BindCells(HtmlElementCollection cells, WoodClayIronCropBase source, string unit, bool fill)
+        {
+            for (int i = 0; i < 4 && i + 1 < cells.Count; i++)
+            {
+                OneWayBinding binding = new OneWayBinding(source, WoodClayIronCropBase.GetNameOfIndex(i), cells[i + 1], "InnerText",
+                    delegate(object sender, ConvertEventArgs e) { e.Value = e.Value + unit; });
+                overviewBindings.Add(binding);
+                if (fill)
+                    binding.OnFormat(source[i]);
             }
         }
 

@@ -746,6 +746,14 @@ namespace SytaRix
             }
         }
 
+        public bool PlusAccount
+        {
+            get
+            {
+                return plusAccount;
+            }
+        }
+
         public bool Logged
         {
             get
@@ -1227,6 +1235,21 @@ namespace SytaRix
 
         public void OnVillagesChanged(Dictionary<int, Village> newVillages)
         {
+            // The sums hold the villages listed now: those that left go, the new ones come in.
+            foreach (Village village in villages.Values)
+                if (!newVillages.ContainsKey(village.VillageID))
+                {
+                    resourcesSum.RemoveAllOperations(village.Resources);
+                    capacitySum.RemoveAllOperations(village.Capacity);
+                    hourProductionSum.RemoveAllOperations(village.HourProduction);
+                }
+            foreach (Village village in newVillages.Values)
+                if (!villages.ContainsKey(village.VillageID))
+                {
+                    resourcesSum.Add(village.Resources);
+                    capacitySum.Add(village.Capacity);
+                    hourProductionSum.Add(village.HourProduction);
+                }
             villages = newVillages;
 
             int index = tsbMap.DropDownItems.IndexOf(tsSeparator1);

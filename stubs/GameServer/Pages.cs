@@ -70,9 +70,13 @@ namespace GameServer
                 if (!active.TryGetValue(sid, out did)) active[sid] = did = mine[0].Did;
             }
             Village vil = mine.First(v => v.Did == did);
+            return new Ctx { Q = q, V = vil, O = OwnOf(did), Tribe = World.MePlayer.Tribe };
+        }
+
+        static Own OwnOf(int did)
+        {
             Own own;
-            if (!World.Owns.TryGetValue(did, out own)) own = new Own { Cap = new[] { 800, 800, 800, 800 } };
-            return new Ctx { Q = q, V = vil, O = own, Tribe = World.MePlayer.Tribe };
+            return World.Owns.TryGetValue(did, out own) ? own : new Own { Cap = new[] { 800, 800, 800, 800 } };
         }
 
         static int Marker()
@@ -205,18 +209,57 @@ namespace GameServer
 
         static string BuildingName(int gid) { string n; return Buildings.TryGetValue(gid, out n) ? n : "Budova " + gid; }
 
+        /// <summary>dorf3.php: the overview (attacks, building, troops), s=2 the resources and s=3 the
+        /// warehouse's fill percentages, each with a sum row; without plus every value cell is empty.</summary>
         static string Dorf3(Ctx c)
         {
-            var sb = new StringBuilder("<table id=\"overview\"><thead><tr><th>Dedina</th><th>Drevo</th><th>Hlina</th><th>Železo</th><th>Obilie</th><th>Útoky</th></tr></thead><tbody>\n");
+            int s = c.Q.Int("s", 1);
+            var sb = new StringBuilder("<p class=\"txt_menue\"><a href=\"dorf3.php\">Prehľad</a> | <a href=\"dorf3.php?s=2\">Suroviny</a> | <a href=\"dorf3.php?s=3\">Sklad</a></p>\n" +
+                "<table id=\"overview\"><thead><tr><th>Dedina</th>");
+            foreach (string head in s == 2 || s == 3 ? World.ResName : new[] { "Útoky", "Stavba", "Jednotky" })
+                sb.Append("<th>").Append(head).Append("</th>");
+            sb.Append("</tr></thead><tbody>\n");
+            int[] sum = new int[4], capacity = new int[4];
             foreach (Village v in World.MyVillages)
             {
-                Own o;
-                int[] r = World.Owns.TryGetValue(v.Did, out o) ? World.Resources(o) : new int[4];
-                int att = World.Events.Where(e => e.Did == v.Did && e.Kind == "att1").Sum(e => e.Count);
-                sb.AppendFormat("<tr><td class=\"vil\"><a href=\"dorf1.php?newdid={0}\">{1}</a></td><td>{2}</td><td>{3}</td><td>{4}</td><td>{5}</td><td class=\"att\">{6}</td></tr>\n",
-                    v.Did, H(v.Name), r[0], r[1], r[2], r[3], att);
+                Own o = OwnOf(v.Did);
+                int[] r = World.Resources(o);
+                for (int i = 0; i < 4; i++) { sum[i] += r[i]; capacity[i] += o.Cap[i]; }
+                IEnumerable<string> cells = s == 2 ? r.Select(n => n.ToString()) : s == 3 ? r.Select((n, i) => n * 100 / o.Cap[i] + "%")
+                    : new[] { OverviewAttacks(v), OverviewBuildings(v), OverviewTroops(o) };
+                sb.AppendFormat("<tr><td class=\"vil\"><a href=\"dorf1.php?newdid={0}\">{1}</a></td>{2}</tr>\n", v.Did, H(v.Name), OverviewCells(cells));
             }
+            if (s == 2 || s == 3)
+                sb.AppendFormat("<tr class=\"sum\"><th>Spolu</th>{0}</tr>\n", OverviewCells(sum.Select((n, i) => s == 2 ? n.ToString() : n * 100 / capacity[i] + "%")));
             return sb.Append("</tbody></table>\n").ToString();
+        }
+
+        static string OverviewCells(IEnumerable<string> cells)
+        {
+            return string.Concat(cells.Select(cell => "<td>" + (World.Plus ? cell : "<span class=\"c\">-</span>") + "</td>"));
+        }
+
+        static string OverviewOr(IEnumerable<string> items)
+        {
+            return items.Any() ? string.Join(" ", items) : "<span class=\"c\">-</span>";
+        }
+
+        static string OverviewAttacks(Village v)
+        {
+            return OverviewOr(new[] { "att1", "att3", "att2", "def1", "def2", "def3" }
+                .Select(kind => new { kind, count = World.Events.Where(e => e.Did == v.Did && e.Kind == kind).Sum(e => e.Count) }).Where(a => a.count > 0)
+                .Select(a => string.Format("<a href=\"build.php?gid=16\" title=\"{0}\"><img src=\"img/un/a/{1}.gif\" width=\"16\" height=\"16\"></a>", a.count, a.kind)));
+        }
+
+        static string OverviewBuildings(Village v)
+        {
+            return OverviewOr(World.Events.Where(e => e.Did == v.Did && e.Kind == "del")
+                .Select(e => string.Format("<a href=\"dorf1.php\" title=\"{0}\"><img src=\"img/un/a/bau.gif\" width=\"10\" height=\"16\"></a>", H(e.Text))));
+        }
+
+        static string OverviewTroops(Own o)
+        {
+            return OverviewOr(o.Troops.Select(t => string.Format("<a href=\"build.php?gid=16\" title=\"{0}\"><img src=\"img/un/u/{1}.gif\"></a>", t[1], t[0])));
         }
 
         static string Build(Ctx c)

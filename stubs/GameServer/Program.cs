@@ -71,7 +71,14 @@
 //   the building name. Timer ids count up through the page.
 // dorf2.php: `<table id="buildings">` rows <tr><td class="ico">...</td><td class="nam"><a href="build.php?id=19&amp;gid=15">Hlavná budova</a></td><td class="lvl">Úroveň 12</td></tr>,
 //   then the same building_contract table.
-// dorf3.php: `<table id="overview">` a row per village: link ?newdid, resources, attack count.
+// dorf3.php (s=1, 2, 3): `<p class="txt_menue">` links to the three views, then `<table id="overview">`,
+//   a row per village <tr><td class="vil"><a href="dorf1.php?newdid=701">Bystrica</a></td><td>..</td>..</tr>:
+//   s=1 attacks, building, troops; s=2 wood, clay, iron, crop (amounts); s=3 their fill percentages
+//   ("29%"); s=2 and s=3 end with <tr class="sum"><th>Spolu</th><td>..</td> x4</tr>. Without plus
+//   (ME line) every value cell is <td><span class="c">-</span></td>; with plus attacks, building and
+//   troops are <a href="build.php?gid=16" title="2"><img src="img/un/a/att1.gif" width="16" height="16"></a>,
+//   <a href="dorf1.php" title="Sýpka (úroveň 6)"><img src="img/un/a/bau.gif" width="10" height="16"></a>,
+//   <a href="build.php?gid=16" title="250"><img src="img/un/u/1.gif"></a>, space-separated.
 // build.php?gid=12 (blacksmith), gid=13 (armoury): `<div id="snd">` holding per unit
 //   <div class="unit"><table class="std"><tbody><tr><td class="ico"><img class="unit u1" src="img/un/u/1.gif" alt="Legionár" title="Legionár"></td><td class="desc"><div class="tit"><a href="#" onclick="return false;">Legionár</a> <span class="info">(Úroveň 20)</span></div></td></tr>
 //   <tr><td colspan="2"><table id="upgrade1" class="upgrade"><tbody><tr><td class="cost">costs</td><td class="act">link or "Maximálna úroveň"</td></tr></tbody></table></td></tr></tbody></table></div>

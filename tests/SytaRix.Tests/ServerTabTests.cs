@@ -220,6 +220,71 @@ namespace SytaRix.Tests
         }
 
         [Fact]
+        public void OverviewPagesWithoutPlusShowThePolledVillages()
+        {
+            bool plus = false;
+            string wood = "3512";
+            // The stand-in's dorf3.php without plus: every value cell empty.
+            Func<string, string> overview = view => Pages.Frame("<table id=\"overview\"><tbody>\n" + string.Concat(new[] { 701, 702 }.Select(id =>
+                "<tr><td class=\"vil\"><a href=\"dorf1.php?newdid=" + id + "\">Dedina</a></td>" + string.Concat(Enumerable.Repeat("<td><span class=\"c\">-</span></td>", view == "" ? 3 : 4)) + "</tr>\n")) +
+                (view == "" ? "" : "<tr class=\"sum\"><th>Spolu</th>" + string.Concat(Enumerable.Repeat("<td><span class=\"c\">-</span></td>", 4)) + "</tr>\n") + "</tbody></table>\n");
+            using (Site site = new Site(Pages.SignedIn(request =>
+            {
+                string page = request.Url.AbsolutePath == "/dorf3.php" ? overview(request.QueryString["s"] ?? "")
+                    : request.QueryString["newdid"] == "701" ? Pages.Village().Replace("3512/", wood + "/")
+                    : request.QueryString["newdid"] == "702" ? Pages.Frame("").Replace("3512/12000", "600/3000") : Pages.Frame("");
+                return plus ? page : page.Replace("class=\"on\"", "class=\"off\"");
+            })))
+            using (Tab tab = new Tab(site.Host))
+            {
+                tab.Load(() => tab.Server.NavigateLogin());
+                Assert.True(Tab.Until(() => tab.Server.ProxyDetected));
+                Village[] villages = { tab.Server.Villages[701], tab.Server.Villages[702] };
+                Action<int> poll = polledWood =>
+                {
+                    foreach (Village village in villages)
+                    {
+                        typeof(Village).GetField("nextTick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(village, long.MaxValue);
+                        village.GetVillageInfo();
+                    }
+                    Assert.True(Tab.Until(() => villages[0].Resources[0] == polledWood && villages[1].Resources[0] == 600));
+                };
+                poll(3512);
+                Func<int, HtmlElement[]> row = i => tab.Element("overview").GetElementsByTagName("tr")[i].Children.Cast<HtmlElement>().Skip(1).ToArray();
+                Func<int, string> texts = i => string.Join(" ", row(i).Select(cell => cell.InnerText));
+                Func<HtmlElement, string> titles = cell => string.Join(", ", cell.GetElementsByTagName("a").Cast<HtmlElement>().Select(a => a.GetAttribute("title")));
+
+                tab.Load(() => tab.Server.NavigateURL("dorf3.php"));
+                Assert.Equal(new[] { "2, 1", "Hlavná budova (úroveň 13)", "250, 83" }, row(0).Select(titles));
+                Assert.Contains("img/un/a/att1.gif", row(0)[0].InnerHtml);
+                Assert.Equal("- - -", texts(1));
+
+                tab.Load(() => tab.Server.NavigateURL("dorf3.php?s=2"));
+                Assert.Equal("3512 3200 2900 4100", texts(0));
+                Assert.Equal("600 3200 2900 4100", texts(1));
+                Assert.Equal("4112 6400 5800 8200", texts(2));
+
+                // The open page follows the next poll.
+                tab.Load(() => tab.Server.NavigateURL("dorf3.php?s=3"));
+                Assert.Equal("29% 26% 24% 42%", texts(0));
+                Assert.Equal("20% 26% 24% 42%", texts(1));
+                Assert.Equal("27% 26% 24% 42%", texts(2));
+                wood = "6000";
+                poll(6000);
+                Assert.Equal("50% 26% 24% 42%", texts(0));
+                Assert.Equal("44% 26% 24% 42%", texts(2));
+
+                // With plus the game fills the page itself.
+                plus = true;
+                tab.Load(() => tab.Server.NavigateURL("dorf3.php?s=2"));
+                Assert.Equal("- - - -", texts(0));
+
+                foreach (PopupItem popup in Popups().ToList())
+                    popup.PopupForm.Close();
+            }
+        }
+
+        [Fact]
         public void MarketFilterHidesOffersAndIsSaved()
         {
             using (Site site = new Site(Pages.SignedIn(request =>
