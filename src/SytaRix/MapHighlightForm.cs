@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace SytaRix
@@ -58,6 +59,32 @@ namespace SytaRix
         {
             get { return pColor.BackColor; }
             set { pColor.BackColor = value; }
+        }
+
+        /// <summary>
+        /// An empty condition, or one that is not a valid regular expression where one is asked
+        /// for, is refused and the dialog stays open.
+        /// </summary>
+        private void bOK_Click(object sender, EventArgs e)
+        {
+            string error = ConditionText == "" ? "Zadajte podmienku." : null;
+            if (error == null && ConditionType == HighlightConditionType.REGEX)
+            {
+                try
+                {
+                    new Regex(ConditionText);
+                }
+                catch (ArgumentException)
+                {
+                    error = "Podmienka nie je platný regulárny výraz.";
+                }
+            }
+            if (error != null)
+            {
+                MessageBox.Show(this, error, "Zvýraznenie", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            DialogResult = DialogResult.OK;
         }
 
         private void bColor_Click(object sender, EventArgs e)

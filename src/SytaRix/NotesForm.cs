@@ -13,6 +13,8 @@ namespace SytaRix
             InitializeComponent();
             if (Core.Settings.Notes != null)
                 tbNotes.Lines = Core.Settings.Notes;
+            // Kept as they are typed, so that the main window's closing saves them too.
+            tbNotes.TextChanged += delegate { Core.Settings.Notes = tbNotes.Lines; };
         }
 
         private void NotesForm_FormClosing(object sender, FormClosingEventArgs e)

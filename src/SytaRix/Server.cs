@@ -383,6 +383,9 @@ namespace SytaRix
 
         void FlagTypesReload()
         {
+            // The items go before their groups (Mono's ListView fails otherwise); ReloadVillages
+            // brings them back.
+            lvVillages.Items.Clear();
             lvVillages.Groups.Clear();
             List<FlagType> types = sqlSettings.GetFlagTypes();
             foreach (FlagType type in types)

@@ -728,6 +728,8 @@ namespace SytaRix
 
         private void tsmiAddBookmark_Click(object sender, EventArgs e)
         {
+            // No row is being edited: a new bookmark must differ from every row.
+            lvBookmarks.SelectedItems.Clear();
             using (MapBookmarkForm f = new MapBookmarkForm())
             {
                 if (f.ShowDialog(this) == DialogResult.OK)

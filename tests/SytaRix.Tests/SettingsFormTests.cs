@@ -51,6 +51,8 @@ namespace SytaRix.Tests
 
         static Exception failure;
         static readonly List<Timer> waiting = new List<Timer>();
+        // Message boxes a step expects, closed by the watch: their captions, in order.
+        static readonly Queue<string> expectedBoxes = new Queue<string>();
 
         /// <summary>
         /// Runs act on the next modal dialog of type T once it is shown. On a failure the dialog is
@@ -97,15 +99,17 @@ namespace SytaRix.Tests
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().DeclaringType == typeof(MessageBox));
                 if (box == null)
                     return;
-                failure = failure ?? new Exception("unexpected message box: " + box.Text);
+                if (expectedBoxes.Count == 0 || expectedBoxes.Dequeue() != box.Text)
+                    failure = failure ?? new Exception("unexpected message box: " + box.Text);
                 box.Close();
             };
             watch.Start();
             show();
             watch.Dispose();
             waiting.ForEach(t => t.Dispose());
-            int missed = waiting.Count;
+            int missed = waiting.Count + expectedBoxes.Count;
             waiting.Clear();
+            expectedBoxes.Clear();
             if (failure != null)
                 throw new Exception("in the dialog", failure);
             Assert.Equal(0, missed);
@@ -210,9 +214,23 @@ namespace SytaRix.Tests
                 Assert.True(f.IsXYMapBookmarkDuplicate(12, -7));
                 Assert.False(f.IsXYMapBookmarkDuplicate(-7, 12));
 
-                // The row being edited does not count as a duplicate of itself.
+                // The row being edited does not count as a duplicate of itself, but a new one
+                // with its position is refused while it is selected.
                 bookmarks.Items[0].Selected = true;
                 Assert.False(f.IsXYMapBookmarkDuplicate(12, -7));
+                When<MapBookmarkForm>(d =>
+                {
+                    Find<NumericUpDown>(d, "nudX").Value = 12;
+                    Find<NumericUpDown>(d, "nudY").Value = -7;
+                    expectedBoxes.Enqueue("Záložka");
+                    Find<Button>(d, "bOK").PerformClick();
+                    Assert.Empty(expectedBoxes);
+                    Assert.True(d.Visible);
+                    Find<Button>(d, "bCancel").PerformClick();
+                });
+                Menu(bookmarks, "tsmiAddBookmark");
+                Assert.Equal(1, bookmarks.Items.Count);
+                bookmarks.Items[0].Selected = true;
                 When<MapBookmarkForm>(d =>
                 {
                     Assert.Equal("Domov", d.Describtion);
@@ -226,11 +244,20 @@ namespace SytaRix.Tests
                 When<MapHighlightForm>(d =>
                 {
                     Find<RadioButton>(d, "rbPlayer").Checked = true;
-                    Find<ComboBox>(d, "cbConditionType").SelectedIndex = 1;
-                    Find<TextBox>(d, "tbCondition").Text = "Jano";
                     Find<NumericUpDown>(d, "nudPriority").Value = 3;
                     Find<CheckBox>(d, "cbWarnBeforeAttack").Checked = true;
                     Find<Panel>(d, "pColor").BackColor = Color.Pink;   // as the colour dialog's OK leaves it
+                    // An empty condition and a bad regular expression are refused.
+                    expectedBoxes.Enqueue("Zvýraznenie");
+                    Find<Button>(d, "bOK").PerformClick();
+                    Find<ComboBox>(d, "cbConditionType").SelectedIndex = 2;
+                    Find<TextBox>(d, "tbCondition").Text = "[J";
+                    expectedBoxes.Enqueue("Zvýraznenie");
+                    Find<Button>(d, "bOK").PerformClick();
+                    Assert.Empty(expectedBoxes);
+                    Assert.True(d.Visible);
+                    Find<ComboBox>(d, "cbConditionType").SelectedIndex = 1;
+                    Find<TextBox>(d, "tbCondition").Text = "Jano";
                     Find<Button>(d, "bOK").PerformClick();
                 });
                 Menu(highlights, "tsmiAddHighlight");
@@ -263,6 +290,30 @@ namespace SytaRix.Tests
             Assert.Equal(Color.Pink.ToArgb(), highlight.Color.ToArgb());
             // SettingsReload put the bookmark into the map button's menu.
             Assert.Contains("Domov (12,5)", ((ToolStripDropDownItem)Toolbar(server)["tsbMap"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+        }
+
+        [Fact]
+        public void SavingWithFlaggedVillagesRefillsTheirList()
+        {
+            // The program's start enables visual styles; Mono lays out list groups only with them.
+            Application.EnableVisualStyles();
+            Server server = Open("localhost:21115");
+            // The list shown, as it is once signed in.
+            server.LoginStateChange(true);
+            Core.frmMain.Show();
+            for (int id = 1; id <= 9; id++)
+                Scalar(server, string.Format("INSERT INTO x_world VALUES ({0}, 1, 2, 1, {0}, 'Hrad {0}', 9, 'Hráč', 0, '', 100); INSERT INTO x_flags VALUES ({0}, 1, -1, '')", id));
+            server.SettingsReload();
+            ListView villages = Find<ListView>(server, "lvVillages");
+            Assert.Equal(9, villages.Items.Count);
+
+            Settings(server, f =>
+            {
+                Find<NumericUpDown>(f, "nudMaxCacheItems").Value = 55;
+                Save(f);
+            });
+
+            Assert.Equal(9, villages.Items.Count);
         }
 
         [Fact]
