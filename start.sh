@@ -10,6 +10,8 @@ mono stubs/GameServer/bin/Debug/net48/GameServer.exe 18080 &
 server=$!
 trap 'kill $server' EXIT
 export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit http_proxy=http://127.0.0.1:18080 no_proxy=localhost,127.0.0.1
+# Without a sound card the notifications' sounds go to the stand-in null device (stubs/alsa).
+[ -e /dev/snd ] || export ALSA_CONFIG_PATH="$PWD/stubs/alsa/asound.conf"
 if [ -n "$DISPLAY" ]; then
     mono src/SytaRix/bin/Debug/net48/SytaRix.exe
 else

@@ -208,6 +208,8 @@ namespace SytaRix
 			// overrides it.
 			TrayIconBlinking(false);
 			Core.Popups.Reposition();
+			// The tray's tooltip again tells what is still held back, if anything.
+			Core.Popups.UpdateTrayPopup();
 
 			if( Core.sillentMode ) {
 				niTray.Icon = Resources.MainIcon2;

@@ -507,6 +507,8 @@ namespace SytaRix
             // SendToBack changes the z-order test in pbMap_Resize, so a map that is not in front
             // no longer redraws on resize.
             this.SendToBack();
+            // Its tooltip goes with it, and no pending one opens.
+            pbMap_MouseLeave(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -1238,10 +1240,14 @@ namespace SytaRix
                 return false;
 
             // Items are copied by reference, so the grid square and the cached square share the
-            // same MapItem objects and the same Bitmap.
+            // same MapItem objects and the same Bitmap. They get the flags kept since they were
+            // cached.
             for (int i = 0; i < 7; i++)
                 for (int j = 0; j < 7; j++)
+                {
                     bmm.items[i, j] = si.items[i, j];
+                    ApplyKeptFlags(bmm.items[i, j]);
+                }
 
             return true;
         }
@@ -1546,15 +1552,7 @@ namespace SytaRix
 				MapItem mi = square.items[x, y];
 
                 // Update Cache to Flags ....
-                Flags fl;
-                // Flags, crannies and notes from x_flags are copied into the items here.
-                // DrawSquareToMap later draws them from the items.
-                if (sqlFlagsEx.TryGetValue(mi.kid, out fl))
-                {
-                    mi.cranny = fl.cranny;
-                    mi.note = fl.note;
-                    mi.flagID = fl.flagID;
-                }
+                ApplyKeptFlags(mi);
 
                 int posX = (x) * 39;
                 int posY = (y) * 29;
@@ -1853,7 +1851,8 @@ namespace SytaRix
 			// Stopped first so that the tooltip opens once per field.
 			TimerPopup.Stop();
 
-			if (!this.Visible)
+			// Not for a field the mouse has already left.
+			if (!this.Visible || !pbMap.ClientRectangle.Contains(pbMap.PointToClient(Cursor.Position)))
 				return;
 
 			if (TimerPopup.Tag is MapItem)
@@ -2092,6 +2091,21 @@ namespace SytaRix
             // Vymažeme cache príslušného serveru
             server.ReloadVillages();
 		}
+
+        /// <summary>
+        /// Flags, crannies and notes from x_flags, and those set on the map since, are copied into
+        /// the item. DrawSquareToMap later draws them from the items.
+        /// </summary>
+        private void ApplyKeptFlags(MapItem mi)
+        {
+            Flags fl;
+            if (sqlFlagsEx.TryGetValue(mi.kid, out fl))
+            {
+                mi.cranny = fl.cranny;
+                mi.note = fl.note;
+                mi.flagID = fl.flagID;
+            }
+        }
 
         /// <summary>
         /// Keeps the field's flag, cranny and note for the squares drawn again after a download.

@@ -292,7 +292,12 @@ namespace SytaRix
         void ServerData_Load(object sender, EventArgs e)
         {
             scMain.SplitterMoved -= scMain_SplitterMoved;
-            scMain.SplitterDistance = scMain.Width - sqlSettings.GetSetting("tools_spliter1", 300); ;
+            // Mono keeps no distance set while the side panel is collapsed, so it is shown for
+            // the moment. The saved width is the panel's, without the splitter.
+            bool collapsed = scMain.Panel2Collapsed;
+            scMain.Panel2Collapsed = false;
+            scMain.SplitterDistance = scMain.Width - scMain.SplitterWidth - sqlSettings.GetSetting("tools_spliter1", 300); ;
+            scMain.Panel2Collapsed = collapsed;
             scMain.SplitterMoved += scMain_SplitterMoved;
 
             scTools2.SplitterMoved -= scTools2_SplitterMoved;

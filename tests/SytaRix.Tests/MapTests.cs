@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -221,6 +222,26 @@ namespace SytaRix.Tests
             Settle(s);
             Assert.NotSame(mi, squares[cx, cy].items[1, 1]);
             Assert.Equal((int)flag.Tag, squares[cx, cy].items[1, 1].flagID);
+        }
+
+        [Fact]
+        public void FlagSetElsewhereShowsOnASquareFromTheBitmapCache()
+        {
+            Server s = Open();
+            int home = Utils.XYToKID(-150, 120);
+            SquareItem[,] squares = ShowAndLoad(s, home);
+            int cx = squares.GetLength(0) / 2, cy = squares.GetLength(1) / 2;
+            int kid = squares[cx, cy].items[3, 3].kid;
+
+            // Three fields east every square is another: the field is flagged there.
+            SquareItem[,] east = ShowAndLoad(s, Utils.KIDOffset(home, 3, 0));
+            MapItem there = east.Cast<SquareItem>().SelectMany(si => si.items.Cast<MapItem>()).First(mi => mi.kid == kid);
+            Field<ContextMenuStrip>(s.ucMap, "cmsMap").Tag = there;
+            ToolStripItem flag = Field<ToolStripMenuItem>(s.ucMap, "tsmiFlag").DropDownItems[2];
+            flag.PerformClick();
+
+            squares = ShowAndLoad(s, home);
+            Assert.Equal((int)flag.Tag, squares[cx, cy].items[3, 3].flagID);
         }
 
         [Fact]
