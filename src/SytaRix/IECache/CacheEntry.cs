@@ -63,13 +63,13 @@ namespace SytaRix.IECache
             // A header size of 0 gives an empty array, and the copy loop reads nothing.
             this.headerInfo = new byte[entryInfo.dwHeaderInfoSize];
 
-            int ptr = (((IntPtr)entryInfo.lpHeaderInfo).ToInt32());
+            IntPtr ptr = entryInfo.lpHeaderInfo;
 
             // Copies the header one byte at a time into the managed array.
             for (int i = 0; i < entryInfo.dwHeaderInfoSize; ++i)
             {
-                headerInfo[i] = Marshal.ReadByte(new IntPtr(ptr));
-                ptr = ptr + 1;
+                headerInfo[i] = Marshal.ReadByte(ptr);
+                ptr = IntPtr.Add(ptr, 1);
             }
         }
     }

@@ -58,9 +58,13 @@ namespace SytaRix.IECache
             /*
              * We need a buffer to return the requested information from the win32 api function call.
              * The function writes the results into this buffer and returns true or false depending on success of operation.
+             * The entry's strings and headers follow the structure in the same buffer, so the buffer holds
+             * BUFFERSIZE bytes and the structure is read from its start after each call.
              */
             INTERNET_CACHE_ENTRY_INFO cacheEntryInfoBuffer = new INTERNET_CACHE_ENTRY_INFO();
             cacheEntryInfoBuffer.dwStructSize = 80;
+            IntPtr buffer = Marshal.AllocHGlobal(BUFFERSIZE);
+            Marshal.StructureToPtr(cacheEntryInfoBuffer, buffer, false);
             // The API writes the size it used or needs back through this ref argument, so it is
             // reset to the full buffer before every call.
             int cacheEntryInfoBufferSize = BUFFERSIZE;
@@ -71,102 +75,116 @@ namespace SytaRix.IECache
              * Subsequent calls to FindNextUrlCacheEntry with the same search pattern (null) 
              * will iterate all items in the ie cache.
              */
-            int cacheEntryHandle = 0;
+            IntPtr cacheEntryHandle = IntPtr.Zero;
 
-            /*
-             * Initialize the iteration process.
-             */
+            // The buffer is freed and the search handle closed however the enumeration ends.
             try
             {
-                cacheEntryHandle = Win32IECacheAPI.FindFirstUrlCacheEntry(null, ref cacheEntryInfoBuffer, ref cacheEntryInfoBufferSize);
-            }
-            catch(Exception e)
-            {
-                throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
-            }
-
-            CacheEntryCollection cacheEntries = new CacheEntryCollection();
-            /*
-             * If the handle is 0, then either an error occured or there are no items in the ie cache.
-             * If there are no items in the cache, the last win32 error code will be 259.
-             */
-            if(cacheEntryHandle == 0)
-            {
-                if(Marshal.GetLastWin32Error() == Win32IECacheAPI.ERROR_NO_MORE_ITEMS)
-                {
-                    return cacheEntries;
-                }
-                else
-                {
-                    throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage());
-                }
-            }
-            /*
-             * Iterate all cache entries and create for each a managed clr object.
-             */
-            do
-            {
-                // Filters by the flag bits of the entry just read. CacheEntryType.All and any
-                // other value fall to the default case and keep every entry.
-                switch(entryType)
-                {
-                    // Temporary files are the entries that carry neither the cookie bit nor the
-                    // URL history bit.
-                    case(CacheEntryType.TemporaryFile):
-                    {
-                        if(((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) != Win32CacheEntryType.Cookie) && 
-                            ((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) != Win32CacheEntryType.UrlHistory))
-                        {
-                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
-                        }
-                        break;
-                    }
-                    case(CacheEntryType.Cookie):
-                    {
-                        if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) == Win32CacheEntryType.Cookie)
-                        {
-                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
-                        }
-                        break;
-                    }
-                    case(CacheEntryType.UrlHistory):
-                    {
-                        if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) == Win32CacheEntryType.UrlHistory)
-                        {
-                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
-                        }
-                        break;
-                    }
-                    default:
-                    {
-                        cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
-                        break;
-                    }
-                }
-                
-                //nachste Cache - Element holen:
-                cacheEntryInfoBufferSize = BUFFERSIZE;
+                /*
+                 * Initialize the iteration process.
+                 */
                 try
                 {
-                    // A zero result counts as an error only when the last Win32 error is not
-                    // ERROR_NO_MORE_ITEMS. That code ends the loop below instead.
-                    long iterationHandleResult = Win32IECacheAPI.FindNextUrlCacheEntry(cacheEntryHandle, ref cacheEntryInfoBuffer, ref cacheEntryInfoBufferSize);
-                    if((iterationHandleResult == 0) && (Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS))
-                    {
-                        throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage());
-                    }            
+                    cacheEntryHandle = Win32IECacheAPI.FindFirstUrlCacheEntry(null, buffer, ref cacheEntryInfoBufferSize);
+                    cacheEntryInfoBuffer = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
                 }
                 catch(Exception e)
                 {
-                    // Wraps both API failures and the exception thrown above, so callers only ever
-                    // see IECacheException.
-                    throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
+                    throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
                 }
-            }while(Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS);
 
-            // Entries come back in enumeration order. Filtered-out entries are still read, just
-            // not kept.
-            return cacheEntries;
+                CacheEntryCollection cacheEntries = new CacheEntryCollection();
+                /*
+                 * If the handle is 0, then either an error occured or there are no items in the ie cache.
+                 * If there are no items in the cache, the last win32 error code will be 259.
+                 */
+                if(cacheEntryHandle == IntPtr.Zero)
+                {
+                    if(Marshal.GetLastWin32Error() == Win32IECacheAPI.ERROR_NO_MORE_ITEMS)
+                    {
+                        return cacheEntries;
+                    }
+                    else
+                    {
+                        throw new IECacheException("Could not get first cache entry. Error: " + Win32IECacheAPI.FormatMessage());
+                    }
+                }
+                /*
+                 * Iterate all cache entries and create for each a managed clr object.
+                 */
+                do
+                {
+                    // Filters by the flag bits of the entry just read. CacheEntryType.All and any
+                    // other value fall to the default case and keep every entry.
+                    switch(entryType)
+                    {
+                        // Temporary files are the entries that carry neither the cookie bit nor the
+                        // URL history bit.
+                        case(CacheEntryType.TemporaryFile):
+                        {
+                            if(((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) != Win32CacheEntryType.Cookie) && 
+                                ((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) != Win32CacheEntryType.UrlHistory))
+                            {
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                            }
+                            break;
+                        }
+                        case(CacheEntryType.Cookie):
+                        {
+                            if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) == Win32CacheEntryType.Cookie)
+                            {
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                            }
+                            break;
+                        }
+                        case(CacheEntryType.UrlHistory):
+                        {
+                            if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) == Win32CacheEntryType.UrlHistory)
+                            {
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                            }
+                            break;
+                        }
+                        default:
+                        {
+                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                            break;
+                        }
+                    }
+                
+                    //nachste Cache - Element holen:
+                    cacheEntryInfoBufferSize = BUFFERSIZE;
+                    try
+                    {
+                        // A zero result counts as an error only when the last Win32 error is not
+                        // ERROR_NO_MORE_ITEMS. That code ends the loop below instead.
+                        int iterationHandleResult = Win32IECacheAPI.FindNextUrlCacheEntry(cacheEntryHandle, buffer, ref cacheEntryInfoBufferSize);
+                        if((iterationHandleResult == 0) && (Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS))
+                        {
+                            throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage());
+                        }            
+                        cacheEntryInfoBuffer = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
+                    }
+                    catch(Exception e)
+                    {
+                        // Wraps both API failures and the exception thrown above, so callers only ever
+                        // see IECacheException.
+                        throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage(), e);
+                    }
+                }while(Marshal.GetLastWin32Error() != Win32IECacheAPI.ERROR_NO_MORE_ITEMS);
+
+                // Entries come back in enumeration order. Filtered-out entries are still read, just
+                // not kept.
+                return cacheEntries;
+            }
+            finally
+            {
+                if(cacheEntryHandle != IntPtr.Zero)
+                {
+                    Win32IECacheAPI.FindCloseUrlCache(cacheEntryHandle);
+                }
+                Marshal.FreeHGlobal(buffer);
+            }
         }    
 	}
 }

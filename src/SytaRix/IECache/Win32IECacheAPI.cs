@@ -17,6 +17,11 @@ namespace SytaRix.IECache
 		/// defined in winerror.h
 		/// </summary>
 		internal const int ERROR_NO_MORE_ITEMS=259;
+		/// <summary>
+		/// FormatMessage flags, defined in winbase.h
+		/// </summary>
+		private const int FORMAT_MESSAGE_IGNORE_INSERTS=0x200;
+		private const int FORMAT_MESSAGE_FROM_SYSTEM=0x1000;
 
 		/// <summary>
 		/// Formats a message string. 
@@ -75,7 +80,7 @@ namespace SytaRix.IECache
 		/// ERROR_INSUFFICIENT_BUFFER error.
 		/// </param>
 		/// <returns>
-		/// long. Return Value. If /// the function succeeds, it 
+		/// BOOL. Return Value. If /// the function succeeds, it 
 		/// returns nonzero and lpNextCacheEntryInfo points to the 
 		/// enumerated INTERNET_CACHE_ENTRY_INFO structure. 
 		/// If no more items /// are found or the handle is no longer 
@@ -84,9 +89,9 @@ namespace SytaRix.IECache
 		/// or simply exhausted /// the enumeration. 
 		/// </returns>
 		[DllImport("wininet.dll", SetLastError=true)]
-		internal static extern long FindNextUrlCacheEntry(
-			int hEnumHandle ,
-			ref INTERNET_CACHE_ENTRY_INFO lpNextCacheEntryInfo,
+		internal static extern int FindNextUrlCacheEntry(
+			IntPtr hEnumHandle ,
+			IntPtr lpNextCacheEntryInfo,
 			ref int lpdwNextCacheEntryInfoBufferSize);
 
 		/// <summary>
@@ -116,11 +121,17 @@ namespace SytaRix.IECache
 		/// If the function fails, the return value is NULL.
 		/// </returns>
 		[DllImport("wininet.dll", SetLastError=true)]
-		internal static extern int FindFirstUrlCacheEntry(
+		internal static extern IntPtr FindFirstUrlCacheEntry(
 			string lpszUrlSearchPattern,
-			ref INTERNET_CACHE_ENTRY_INFO 
+			IntPtr 
 			lpFirstCacheEntryInfo,
 			ref int lpdwFirstCacheEntryInfoBufferSize);
+
+		/// <summary>
+		/// Closes the enumeration handle returned by FindFirstUrlCacheEntry.
+		/// </summary>
+		[DllImport("wininet.dll", SetLastError=true)]
+		internal static extern int FindCloseUrlCache(IntPtr hEnumHandle);
 
 		/// <summary>
 		/// Removes the file that is associated with the source name from the cache,
@@ -133,10 +144,10 @@ namespace SytaRix.IECache
 		/// and be built with this pattern
 		/// wchar_name = T( charName )
 		/// </param>
-		/// <returns>long. True if deletion was done.</returns>
+		/// <returns>BOOL. True if deletion was done.</returns>
 		[DllImport("wininet.dll",  
 			CharSet=CharSet.Unicode , SetLastError=true)]
-		internal static extern long DeleteUrlCacheEntryW(
+		internal static extern int DeleteUrlCacheEntryW(
 			[MarshalAs(UnmanagedType.LPWStr)] string lpszUrlName);
 		
 		/// <summary>
@@ -156,18 +167,19 @@ namespace SytaRix.IECache
 			string strResult="";
 			try
 			{
-				StringBuilder sb=new StringBuilder();
+				StringBuilder sb=new StringBuilder(1024);
 				// Arguments are evaluated before the native call, so the error code read here is
 				// the one left by the earlier wininet call made with SetLastError=true. Call this
-				// right after that failure, before any other call can change it. A zero return is
-				// FormatMessage's failure value and maps to "[Unknown]".
+				// right after that failure, before any other call can change it. The text comes
+				// from the system's message table into sb. A zero return is FormatMessage's
+				// failure value and maps to "[Unknown]".
 				if (FormatMessage( 
-					/*flags*/ (int)(0),
+					/*flags*/ FORMAT_MESSAGE_FROM_SYSTEM | FORMAT_MESSAGE_IGNORE_INSERTS,
 					/*source*/ new IntPtr(),
 					/*messageId*/ Marshal.GetLastWin32Error(),
 					/*languageId*/ (int)(0),
 					/*buffer*/ sb,
-					/*size*/ (int)(0),
+					/*size*/ sb.Capacity,
 					/*arguments*/ new IntPtr()
 					)!=(int)(0))
 					strResult=sb.ToString();
