@@ -602,6 +602,7 @@ namespace SytaRix
             {
                 Brush br = new SolidBrush(pbMap.BackColor);
                 graphics.FillRectangle(br, 0, 0, pbMap.Width, pbMap.Height);
+                br.Dispose();
                 graphics.DrawImageUnscaled(Properties.Resources.loading, pbMap.Width / 2 - 125, pbMap.Height / 2 - 25);
                 // Refresh paints at once, because the loading below runs on the UI thread before
                 // any normal repaint.
@@ -1276,40 +1277,47 @@ namespace SytaRix
             {
                 Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(64, Color.Silver));
                 g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+                hlbr.Dispose();
             }
 
             if (square.cacheType == CacheType.SQL)
             {
                 Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(64, Color.Silver));
                 g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+                hlbr.Dispose();
             }
 
             if (square.cacheType == CacheType.CACHE)
 			{
-				// Age bands for CACHE squares. Past 5 minutes an alpha-0 fill leaves the image as
-				// it is. Past 120 and past 180 minutes each adds another translucent layer (alpha
-				// 20, then 24), so a square older than three hours carries both.
-				if (square.minDateTime.AddMinutes(5) < DateTime.Now)
-				{
-					Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(0, Color.Silver));
-					g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
-				}
-				else if (square.minDateTime.AddMinutes(60) < DateTime.Now)
+				// Age bands for CACHE squares. Past 60 minutes an alpha-16 layer is drawn, and from 5
+				// to 60 minutes an alpha-0 fill leaves the image as it is. Past 120 and past 180
+				// minutes each adds another translucent layer (alpha 20, then 24), so a square
+				// older than three hours carries all three.
+				if (square.minDateTime.AddMinutes(60) < DateTime.Now)
 				{
 					Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(16, Color.Silver));
 					g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+					hlbr.Dispose();
+				}
+				else if (square.minDateTime.AddMinutes(5) < DateTime.Now)
+				{
+					Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(0, Color.Silver));
+					g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+					hlbr.Dispose();
 				}
 
 				if (square.minDateTime.AddMinutes(120) < DateTime.Now)
 				{
 					Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(20, Color.Silver));
 					g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+					hlbr.Dispose();
 				}
 
 				if (square.minDateTime.AddMinutes(180) < DateTime.Now)
 				{
 					Brush hlbr = new System.Drawing.SolidBrush(Color.FromArgb(24, Color.Silver));
 					g.FillRectangle(hlbr, square.drawPosition.X, square.drawPosition.Y, SQUARE_WIDTH, SQUARE_HEIGHT);
+					hlbr.Dispose();
 				}
 		
 			}
@@ -1406,6 +1414,8 @@ namespace SytaRix
                     else
                         g.FillRectangle(pen.Brush, posX + 31, posY + 4, 5, 5);
 
+                    pen.Dispose();
+                    pen = null;
                 }
 
 				// flagTypesColors must have been loaded by ReloadFlagTypes before a flagged cell
@@ -1474,7 +1484,8 @@ namespace SytaRix
                 else
                     text = "chyba pri sťahovaní!";
 
-				g.DrawString(text, fntR, new SolidBrush(Color.FromArgb(128, Color.Black)), new Rectangle(square.drawPosition, new Size(SQUARE_WIDTH, SQUARE_HEIGHT)), strfR);
+				using (Brush brText = new SolidBrush(Color.FromArgb(128, Color.Black)))
+					g.DrawString(text, fntR, brText, new Rectangle(square.drawPosition, new Size(SQUARE_WIDTH, SQUARE_HEIGHT)), strfR);
 
 				strfR.Dispose();
 				fntR.Dispose();
@@ -1483,6 +1494,9 @@ namespace SytaRix
             //
             // Vymazanie objektov z pamäte
             g.Dispose();
+            strf.Dispose();
+            fnt.Dispose();
+            brRed.Dispose();
 
             if (pen != null)
                 pen.Dispose();
@@ -1563,7 +1577,7 @@ namespace SytaRix
                 Pen backPen = new Pen(Color.FromArgb(170, 170, 170));
 
                 if (myAlliance != null && myAlliance != "" && myAlliance == mi.alliance)
-                    backPen = new Pen(Color.FromArgb(00, 36, 255));
+                    backPen.Color = Color.FromArgb(00, 36, 255);
 
                 // Vyplnenie pozadia okolo dedinky.
                 if (img.Length > 2 && img[0] == 'b')
@@ -1574,7 +1588,7 @@ namespace SytaRix
                     // GetVillageBorderColor uses.
                     if (img[2] == '0')
                     {
-                        backPen = new Pen(Color.FromArgb(253, 198, 1));
+                        backPen.Color = Color.FromArgb(253, 198, 1);
 
                         if(myAlliance != mi.alliance)
                         {
@@ -1590,15 +1604,15 @@ namespace SytaRix
 
                     }
                     else if (img[2] == '1')
-                        backPen = new Pen(Color.FromArgb(00, 183, 0));
+                        backPen.Color = Color.FromArgb(00, 183, 0);
                     else if (img[2] == '2')
-                        backPen = new Pen(Color.FromArgb(255, 00, 00));
+                        backPen.Color = Color.FromArgb(255, 00, 00);
                     else if (img[2] == '3')
-                        backPen = new Pen(Color.FromArgb(00, 36, 255));
+                        backPen.Color = Color.FromArgb(00, 36, 255);
                     else if (img[2] == '4')
-                        backPen = new Pen(Color.FromArgb(170, 170, 170));
+                        backPen.Color = Color.FromArgb(170, 170, 170);
                     else if (img[2] == '5')
-                        backPen = new Pen(Color.FromArgb(1, 234, 230));
+                        backPen.Color = Color.FromArgb(1, 234, 230);
 
                     // Trimmed to two characters to select the resource image.
                     img = img.Substring(0, 2);
@@ -1620,7 +1634,7 @@ namespace SytaRix
                 
                 if (mi.username != "")
                 {
-                    backPen = new Pen(GetVillageBorderColor(mi.username, mi.alliance));
+                    backPen.Color = GetVillageBorderColor(mi.username, mi.alliance);
 
                     // Dedinka
                     if (mi.population != -1)
@@ -1660,6 +1674,8 @@ namespace SytaRix
                     }
                 }
 
+                // One pen a cell, its colour set by the rules above.
+                backPen.Dispose();
                 imgLast = img;
             }
 
@@ -2413,6 +2429,10 @@ namespace SytaRix
 
                 pos++;
             }
+
+            axisFormat.Dispose();
+            axisBrush.Dispose();
+            axisFont.Dispose();
         }
 
         /// <summary>
@@ -2465,6 +2485,10 @@ namespace SytaRix
 
                 pos++;
             }
+
+            axisFormat.Dispose();
+            axisBrush.Dispose();
+            axisFont.Dispose();
         }
 
         /// <summary>

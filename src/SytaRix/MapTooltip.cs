@@ -485,9 +485,8 @@ namespace SytaRix
                 else
                     lNote.Text = mi.note;
                 lDateTime.Text = mi.datetime.ToString();
-                // This overrides the plain enum text set for the tribe label above. Natars keep
-                // whatever tribe picture was there before, while unknown tribes dispose of the
-                // picture and clear it.
+                // This overrides the plain enum text set for the tribe label above. Natars have no
+                // tribe picture, while unknown tribes dispose of the picture and clear it.
                 switch (mi.race)
                 {
                     case RaceType.Gaul:
@@ -503,6 +502,7 @@ namespace SytaRix
                         lRace.Text = Properties.Resources.ROMAN;
                         break;
                     case RaceType.Natar:
+                        pbRace.BackgroundImage = null;
                         lRace.Text = Properties.Resources.NATARS;
                         break;
                     default:
