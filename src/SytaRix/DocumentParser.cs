@@ -461,10 +461,10 @@ namespace SytaRix
                     HtmlElement tables = img.Parent.Parent.NextSibling;
                     tables.Style = "display: none;";
 
-                    foreach (HtmlElement td in tables.Parent.Parent.Parent.GetElementsByTagName("table"))
+                    foreach (HtmlElement td in tables.GetElementsByTagName("table"))
                     {
-                        // Only tables whose id starts with "upgrade" are hidden. Tables without an
-                        // id are skipped.
+                        // Only this unit's tables whose id starts with "upgrade" are hidden. Tables
+                        // without an id are skipped.
                         if (td.Id == null || !td.Id.StartsWith("upgrade"))
                             continue;
 

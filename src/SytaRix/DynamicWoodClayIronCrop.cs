@@ -69,8 +69,7 @@ namespace SytaRix
         public void AddOperation(OperationType type, IWoodClayIronCrop operand)
         {
             operations.Add(new Operation(type, operand));
-            // Subscribes without unsubscribing later; removing an operation leaves this handler
-            // attached.
+            // Subscribed once for each operation; removing the operation unsubscribes it.
             operand.PropertyChanged += new PropertyChangedEventHandler(operand_PropertyChanged);
             AllPropertiesChanged();
         }
@@ -121,8 +120,11 @@ namespace SytaRix
                 if ((object)op.OperandWCIC == (object)operand)
                 {
                     operations.RemoveAt(a);
+                    if (operand != null)
+                        operand.PropertyChanged -= new PropertyChangedEventHandler(operand_PropertyChanged);
                 }
             }
+            AllPropertiesChanged();
         }
         public void RemoveAllOperations(OperationType operType, IWoodClayIronCrop operand)
         {
@@ -132,8 +134,11 @@ namespace SytaRix
                 if(op.Oper == operType && (object)op.OperandWCIC == (object)operand)
                 {
                     operations.RemoveAt(a);
+                    if (operand != null)
+                        operand.PropertyChanged -= new PropertyChangedEventHandler(operand_PropertyChanged);
                 }
             }
+            AllPropertiesChanged();
         }
         void operand_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {

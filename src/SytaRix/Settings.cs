@@ -91,6 +91,8 @@ namespace SytaRix
         /// </summary>
         public ServerSettings GetServer(string servername)
         {
+            if (this.Server == null)
+                return null;
             foreach (ServerSettings i in this.Server)
             {
                 if (i.Name == servername)

@@ -369,8 +369,8 @@ namespace SytaRix
         private void pFlag1_Click(object sender, EventArgs e)
         {
             // Seeds the dialog with the clicked panel's colour; sender must be a Panel.
-            colorDialog.CustomColors = new int[1];
-            colorDialog.CustomColors[0] = (((Panel)sender).BackColor).ToArgb();
+            // CustomColors hands out a copy, so the array is set whole.
+            colorDialog.CustomColors = new int[] { (((Panel)sender).BackColor).ToArgb() };
             colorDialog.Color = ((Panel)sender).BackColor;
             if (colorDialog.ShowDialog(this) == DialogResult.OK)
             {
@@ -524,8 +524,7 @@ namespace SytaRix
 
             FlagType ft = (FlagType)lvFlagTypes.SelectedItems[0].Tag;
 
-            colorDialog.CustomColors = new int[1];
-            colorDialog.CustomColors[0] = ft.Color.ToArgb();
+            colorDialog.CustomColors = new int[] { ft.Color.ToArgb() };
             colorDialog.Color = ft.Color;
 
             if (colorDialog.ShowDialog(this) == DialogResult.OK)

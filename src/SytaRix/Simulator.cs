@@ -441,6 +441,7 @@ namespace SytaRix {
 
             switch (race) {
                 case RaceType.Roman:
+                default:
                     troops = Troops.Roman;
                     break;
                 case RaceType.Teuton:

@@ -84,6 +84,10 @@ namespace SytaRix
 		{
 			e.Cancel = false;
 			cancelDownloading = true;
+			// A download still running is cancelled, so its completion finds nothing left to do.
+			if (webClient.IsBusy) {
+				webClient.CancelAsync();
+			}
 		}
 
 		private void SetProgress(double value)

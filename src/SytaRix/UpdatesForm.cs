@@ -85,16 +85,31 @@ namespace SytaRix
         /// </summary>
         public void webClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
+            // A client cancelled and replaced by a newer check, or by closing, leaves the form to
+            // the newer request.
+            if (sender != webClient)
+                return;
             if (!e.Cancelled && e.Error == null)
             {
                 UTF8Encoding encoding = new UTF8Encoding();
-                string result = encoding.GetString(e.Result);
+                // A byte order mark at the start of the file is not part of the XML text.
+                string result = encoding.GetString(e.Result).TrimStart('\uFEFF');
 
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, external DTDs and entities in the downloaded file are not
                 // fetched.
                 doc.XmlResolver = null;
-                doc.LoadXml(result);
+                try
+                {
+                    doc.LoadXml(result);
+                }
+                catch (XmlException)
+                {
+                    // Not XML, such as an HTML error page: the check failed.
+                    lInfo.Text = "Chyba: Nepodarilo sa zistiť dostupnosť novej verzie.";
+                    progressBar.Visible = false;
+                    return;
+                }
 
                 XmlNode majorNode = doc.SelectSingleNode("/update/version/major");
                 XmlNode minorNode = doc.SelectSingleNode("/update/version/minor");

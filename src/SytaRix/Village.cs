@@ -35,7 +35,9 @@ namespace SytaRix
         private DynamicWoodClayIronCrop percentage;
         private Dictionary<string, int> troops;
         private List<string> buildingsUnderConstruction;
-        private Random random = new Random();
+        // One generator for all villages: time-seeded generators made in the same moment would
+        // give them the same poll times.
+        private static Random random = new Random();
 
         #region Properties
         public WoodClayIronCrop HourProduction
@@ -526,7 +528,7 @@ namespace SytaRix
                 {
                     stringBuilder.Append(" ");
                 }
-                stringBuilder.AppendFormat("<a href='dorf1.php' title='{0}'>", str);
+                stringBuilder.AppendFormat("<a href='dorf1.php' title='{0}'>", HttpUtility.HtmlAttributeEncode(str));
                 stringBuilder.Append("<img src='img/un/a/bau.gif' width='10' height='16'></a>");
             }
 

@@ -126,14 +126,16 @@ namespace SytaRix
 
         public DateTime EstimateTime()
         {
-            if (overTime <= DateTime.Now)
+            // Read once, so the due moment cannot pass between the test and the subtraction.
+            DateTime now = DateTime.Now;
+            if (overTime <= now)
             {
                 // A due event returns DateTime with zero ticks.
                 return new DateTime();
             }
             else
             {
-                return new DateTime(overTime.Ticks - DateTime.Now.Ticks);
+                return new DateTime(overTime.Ticks - now.Ticks);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using SytaRix.Lorberix.Races;
 using Xunit;
 
@@ -210,6 +211,15 @@ namespace SytaRix.Tests
             Assert.Contains("Clay", changed);
             capacity[0] = 2000;
             Assert.Equal(25, percentage.Wood);
+
+            // Without the capacity: every value changes, and the capacity is no longer followed.
+            changed.Clear();
+            percentage.RemoveAllOperations(capacity);
+            Assert.Equal(new[] { "Wood", "Clay", "Iron", "Crop" }, changed.Where(name => name != "Total"));
+            Assert.Equal(50000, percentage.Wood);
+            int raised = changed.Count;
+            capacity[0] = 1000;
+            Assert.Equal(raised, changed.Count);
         }
 
         [Fact]

@@ -68,6 +68,9 @@ namespace SytaRix.Tests
             "<div class=\"unit\"><table class=\"std\"><tbody><tr><td class=\"ico\"><img class=\"unit u1\" src=\"img/un/u/1.gif\"></td><td class=\"desc\"><div class=\"tit\"><a href=\"#\" onclick=\"return false;\">Jednotka</a> <span class=\"info\">(Úroveň {1})</span></div></td></tr>" +
             "<tr><td colspan=\"2\"><table id=\"upgrade{0}\" class=\"upgrade\"><tbody><tr><td class=\"cost\">100</td><td class=\"act\">-</td></tr></tbody></table></td></tr></tbody></table></div>\n", i + 1, level))) + "</div>\n");
 
+        /// <summary>The same units with the rows of both in one table.</summary>
+        public static string Armoury = Blacksmith.Replace("</tbody></table></div>\n<div class=\"unit\"><table class=\"std\"><tbody>", "");
+
         public static string Alliance = Frame("<table id=\"ties\"><tbody>\n" + string.Concat(new[] { "TAT", "DUN", "HUN" }.Select((tag, i) => string.Format(
             "<tr class=\"dip{0}\"><td class=\"typ\">Vzťah</td><td class=\"tag\"><a href=\"allianz.php?aid={1}\">{2}</a></td><td class=\"name\">Aliancia</td></tr>\n", i + 1, i + 2, tag))) + "</tbody></table>\n");
 
@@ -288,7 +291,7 @@ namespace SytaRix.Tests
         public void MarketFilterHidesOffersAndIsSaved()
         {
             using (Site site = new Site(Pages.SignedIn(request =>
-                request.Url.Query.Contains("gid=12") ? Pages.Blacksmith : request.Url.Query.Contains("t=1") ? Pages.MarketBuy : Pages.MarketSend)))
+                request.Url.Query.Contains("gid=12") ? Pages.Blacksmith : request.Url.Query.Contains("gid=13") ? Pages.Armoury : request.Url.Query.Contains("t=1") ? Pages.MarketBuy : Pages.MarketSend)))
             using (Tab tab = new Tab(site.Host))
             {
                 tab.Load(() => tab.Server.NavigateMarket("1"));
@@ -325,10 +328,13 @@ namespace SytaRix.Tests
                 Assert.Equal("1200", tab.Element("r1").GetAttribute("value"));
                 Assert.Equal("", tab.Element("r2").GetAttribute("value"));
 
-                // The blacksmith hides the upgrade of a unit at level 20.
-                tab.Load(() => tab.Server.NavigateBuilding("12"));
-                Assert.Contains("display: none", tab.Element("upgrade1").Style);
-                Assert.DoesNotContain("display: none", tab.Element("upgrade2").Style ?? "");
+                // The blacksmith and the armoury hide the upgrade of a unit at level 20 only.
+                foreach (string gid in new[] { "12", "13" })
+                {
+                    tab.Load(() => tab.Server.NavigateBuilding(gid));
+                    Assert.Contains("display: none", tab.Element("upgrade1").Style);
+                    Assert.DoesNotContain("display: none", tab.Element("upgrade2").Style ?? "");
+                }
             }
         }
 

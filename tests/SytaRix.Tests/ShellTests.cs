@@ -145,12 +145,12 @@ namespace SytaRix.Tests
         [Fact]
         public void UpdateCheckShowsANewerVersionWithItsLinkAndSaysSoOtherwise()
         {
-            string offered = "1.1.0.3", asked = null;
+            string offered = "1.1.0.3", asked = null, page = null;
             TcpListener proxy = Serve(0, target =>
             {
                 asked = target;
                 Version v = new Version(offered);
-                return Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<update><version><major>" + v.Major +
+                return Encoding.UTF8.GetBytes(page ?? "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<update><version><major>" + v.Major +
                     "</major><minor>" + v.Minor + "</minor><build>" + v.Build + "</build><revision>" + v.Revision +
                     "</revision></version><url>http://updates.example/download/</url></update>\n");
             });
@@ -182,6 +182,17 @@ namespace SytaRix.Tests
                 Pump(() => info.Text.StartsWith("Nebola"));
                 Assert.Equal("Nebola nájdená žiadna nová verzia.", info.Text);
                 Assert.False(form.Visible);
+
+                // An HTML error page is a failed check; a file that starts with a byte order mark
+                // is read.
+                page = "<html><head><title>502 Bad Gateway</title></head><body><h1>Bad Gateway</h1><hr><p>proxy</p></body></html>";
+                form.CheckNewVersions();
+                Pump(() => info.Text.StartsWith("Chyba"));
+                Assert.Equal("Chyba: Nepodarilo sa zistiť dostupnosť novej verzie.", info.Text);
+                page = "\uFEFF<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<update><version><major>0</major><minor>9</minor><build>0</build><revision>0</revision></version></update>\n";
+                form.CheckNewVersions();
+                Pump(() => info.Text.StartsWith("Nebola"));
+                Assert.Equal("Nebola nájdená žiadna nová verzia.", info.Text);
 
                 proxy.Stop();
                 form.CheckNewVersions();

@@ -29,6 +29,8 @@ namespace SytaRix.Tests
             Assert.True(Core.Settings.Warning);
             string name = Core.Settings.Server[0].Name;
             Assert.Equal("localhost:18080", name);
+            Assert.Same(Core.Settings.Server[0], Core.Settings.GetServer(name));
+            Assert.Null(new Settings().GetServer(name));
 
             if (!Core.Servers.ContainsKey(name))
                 Core.Servers.Add(name);
