@@ -1393,7 +1393,7 @@ namespace SytaRix
                 for (int i = v.events.Count - 1; i >= 0; i--)
                 {
                     VillageEvent event1 = v.events[i];
-                    if (event1.isTicking)
+                    if (event1.isDue)
                     {
                         event1.ShowPopup();
                         for (int j = lvEvents.Items.Count - 1; j >= 0; j--)

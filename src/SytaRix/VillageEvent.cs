@@ -92,7 +92,7 @@ namespace SytaRix
         /// <summary>
         /// True once the due time has been reached, so the countdown has run out.
         /// </summary>
-        public bool isTicking
+        public bool isDue
         {
             get { return (overTime <= DateTime.Now); }
         }
