@@ -112,7 +112,7 @@ namespace SytaRix
                     TimeSpan span = overTime - DateTime.Now;
                     // 600000000 ticks of 100 ns each are 60 seconds, so anything shorter shows as
                     // under a minute.
-                    if (span.Ticks < 600000000)
+                    if (span.Ticks < TimeSpan.TicksPerMinute)
                     {
                         return "< 1 min.";
                     }
