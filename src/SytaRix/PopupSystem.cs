@@ -389,15 +389,15 @@ namespace SytaRix
         {
             int i = 0;
             string text = "";
-            PopupItem first = null;
+            PopupItem last = null;
             foreach (PopupItem p in popupItems)
             {
                 // An item with no form is a popup held back in silent mode, and these are the ones
-                // the tray reports. After the loop, first holds the last such item in list order.
+                // the tray reports. After the loop, last holds the last such item in list order.
                 if (p.PopupForm == null)
                 {
                     i++;
-                    first = p;
+                    last = p;
                 }
             }
             // With nothing pending, the tooltip falls back to the program name and the icon stops
@@ -408,7 +408,7 @@ namespace SytaRix
                 Core.frmMain.TrayIconBlinking(false);
                 return;
             }
-            text = first.Text + "\n" + "Počet upozornení: " + i;
+            text = last.Text + "\n" + "Počet upozornení: " + i;
             // NotifyIcon.Text throws ArgumentException above 63 characters, so the tooltip is cut
             // to fit.
             if (text.Length > 63) text = text.Substring(0, 63);//max 63 chars
