@@ -35,8 +35,7 @@ namespace SytaRix
             Application.SetCompatibleTextRenderingDefault(false);
 
             AppPath = Utils.ApplicationPath;
-            string tmp = AppPath.Replace("\\", "/");
-            GPPath = "file://" + tmp + "gp/";
+            GPPath = "file://" + AppPath.Replace("\\", "/") + "gp/";
 
             if (!Directory.Exists(AppPath + "map_sql"))
             {
