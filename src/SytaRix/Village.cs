@@ -65,8 +65,7 @@ namespace SytaRix
         {
             // The first poll starts 3 to 30 seconds (TickCount is in milliseconds) after creation,
             // so villages added together do not all poll at the same moment.
-            int randomInterval = random.Next(3000, 30000);
-            nextTick = Environment.TickCount + randomInterval; 
+            nextTick = Environment.TickCount + random.Next(3000, 30000);
             villageID = id;
             villageName = name;
             this.server = server;
