@@ -168,10 +168,8 @@ namespace SytaRix
             {
                 // The stored text is the member name written by ToString in the AttackType writer.
                 // Any parse failure falls through to _default.
-                Lorberix.AttackType type = (Lorberix.AttackType)
+                return (Lorberix.AttackType)
                     Enum.Parse(typeof(Lorberix.AttackType), setting);
-
-                return type;
             }
             catch { }
 
