@@ -458,17 +458,17 @@ namespace SytaRix
                         continue;
 
                     // This is the row after the icon's row.
-                    HtmlElement tables = img.Parent.Parent.NextSibling;
-                    tables.Style = "display: none;";
+                    HtmlElement row = img.Parent.Parent.NextSibling;
+                    row.Style = "display: none;";
 
-                    foreach (HtmlElement td in tables.GetElementsByTagName("table"))
+                    foreach (HtmlElement table in row.GetElementsByTagName("table"))
                     {
                         // Only this unit's tables whose id starts with "upgrade" are hidden. Tables
                         // without an id are skipped.
-                        if (td.Id == null || !td.Id.StartsWith("upgrade"))
+                        if (table.Id == null || !table.Id.StartsWith("upgrade"))
                             continue;
 
-                        td.Style = "display: none;";
+                        table.Style = "display: none;";
                     }
                 }
             }
