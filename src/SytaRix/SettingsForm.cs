@@ -822,11 +822,11 @@ namespace SytaRix
         {
             // The selected row is left out, so a row being edited is not counted as a duplicate of
             // itself.
-            ListViewItem iteError = (lvBookmarks.SelectedItems.Count > 0) ? lvBookmarks.SelectedItems[0] : null;
+            ListViewItem editedItem = (lvBookmarks.SelectedItems.Count > 0) ? lvBookmarks.SelectedItems[0] : null;
             Point p;
             foreach (ListViewItem item in lvBookmarks.Items)
             {
-                if (iteError == item) continue; // na toho treba kedze sa meni
+                if (editedItem == item) continue; // na toho treba kedze sa meni
                 p = (Point)item.Tag;
                 if (p.X == X && p.Y == Y) return true;
             }
