@@ -504,14 +504,14 @@ namespace SytaRix
             this.tsmiMoveUp.Name = "tsmiMoveUp";
             this.tsmiMoveUp.Size = new System.Drawing.Size(147, 22);
             this.tsmiMoveUp.Text = "Posunúť hore";
-            this.tsmiMoveUp.Click += new System.EventHandler(this.tsmiMovePopupTypeUp_Click);
+            this.tsmiMoveUp.Click += new System.EventHandler(this.tsmiMoveFlagTypeUp_Click);
             // 
             // tsmiMoveDown
             // 
             this.tsmiMoveDown.Name = "tsmiMoveDown";
             this.tsmiMoveDown.Size = new System.Drawing.Size(147, 22);
             this.tsmiMoveDown.Text = "Posunúť dole";
-            this.tsmiMoveDown.Click += new System.EventHandler(this.tsmiMovePopupTypeDown_Click);
+            this.tsmiMoveDown.Click += new System.EventHandler(this.tsmiMoveFlagTypeDown_Click);
             // 
             // lRightclick
             // 

@@ -648,7 +648,7 @@ namespace SytaRix
             loading = false;
         }
 
-        private void tsmiMovePopupTypeUp_Click(object sender, EventArgs e)
+        private void tsmiMoveFlagTypeUp_Click(object sender, EventArgs e)
         {
             if (lvFlagTypes.SelectedItems.Count == 0)
                 return;
@@ -662,7 +662,7 @@ namespace SytaRix
             SettingChanged(sender, e);
         }
 
-        private void tsmiMovePopupTypeDown_Click(object sender, EventArgs e)
+        private void tsmiMoveFlagTypeDown_Click(object sender, EventArgs e)
         {
             if (lvFlagTypes.SelectedItems.Count == 0)
                 return;
