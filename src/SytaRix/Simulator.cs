@@ -326,7 +326,7 @@ namespace SytaRix {
             if (Winner == 0 || (Winner == 15 && Loser == 1))
                 return 0;
             double d1 = 2 * (1.8592 - Math.Pow(TotalTroopsCount, 0.015));
-            double d2 = Math.Pow((double)Loser / (double)Winner, d1);
+            double d2 = Math.Pow(Loser / Winner, d1);
             if (Raid)
                 return d2 / (1 + d2);
             else
