@@ -1068,7 +1068,7 @@ namespace SytaRix
 			// Population ratio attacker/defender, e.g. 300 / 600 = 0.5. It stays 1 when the
 			// defender has 0 population, which avoids dividing by zero.
 			if (nudDefPopulation.Value > 0)
-				popA = (float)((float)nudAttPopulatio.Value / (float)nudDefPopulation.Value);
+				popA = (float)nudAttPopulatio.Value / (float)nudDefPopulation.Value;
 
 			Army attacker = new Army();
 			Army defender1 = new Army();
