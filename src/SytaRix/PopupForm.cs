@@ -48,8 +48,7 @@ namespace SytaRix
 
             // Shown and made topmost without activation, so the user's current window keeps focus.
             User32.ShowWindow(this.Handle, User32.ShowWindowCommands.ShowNoActivate);
-            const int SWP_NOACTIVATE = 0x0010;
-            User32.SetWindowPos(this.Handle, User32.HWND_TOPMOST, this.Left, this.Top, this.Width, this.Height, SWP_NOACTIVATE);
+            User32.SetWindowPos(this.Handle, User32.HWND_TOPMOST, this.Left, this.Top, this.Width, this.Height, User32.SWP_NOACTIVATE);
 
             // The sound is tried as given, then under the application's "sounds" folder. If
             // neither file exists, the popup stays silent. ApplicationPath must end with a
@@ -94,8 +93,7 @@ namespace SytaRix
             // changes.
             if (this.Left != rect.Right - Width - 2 || this.Top != rect.Bottom - 2 - pi.Index * (Height + 2))
             {
-                const int SWP_NOACTIVATE = 0x0010;
-                User32.SetWindowPos(this.Handle, User32.HWND_TOPMOST, rect.Right - Width - 2, rect.Bottom - 2 - pi.Index * (Height + 2), this.Width, this.Height, SWP_NOACTIVATE);
+                User32.SetWindowPos(this.Handle, User32.HWND_TOPMOST, rect.Right - Width - 2, rect.Bottom - 2 - pi.Index * (Height + 2), this.Width, this.Height, User32.SWP_NOACTIVATE);
             }           
         }
 
