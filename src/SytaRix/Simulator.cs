@@ -6,7 +6,7 @@ using SytaRix.Lorberix.Troops;
 namespace SytaRix {
     /// <summary>
     /// Static battle calculator. Calculate writes its results into the armies' Losts arrays. The
-    /// CalculateResourceLost, CalculateCapacityLost and CalculateLup methods read those Losts, so
+    /// CalculateResourceLost, CalculateCropXLost and CalculateLup methods read those Losts, so
     /// call them after Calculate.
     /// </summary>
     public class Simulator {
@@ -409,7 +409,7 @@ namespace SytaRix {
         /// <summary>
         /// Sums Losts times CropX. For example, 4 lost Equites Imperatoris give 12.
         /// </summary>
-        public static int CalculateCapacityLost(RaceType race, Army army) {
+        public static int CalculateCropXLost(RaceType race, Army army) {
             TroopCollection troops; // Cargar coleccion de tropas segun la raza del atacante
             int result = 0;
             switch (race) {

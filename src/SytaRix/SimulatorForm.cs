@@ -1141,7 +1141,7 @@ namespace SytaRix
 			tbAIron.Text = cost.Iron.ToString("N0");
 			tbACrop.Text = cost.Crop.ToString("N0");
 
-			tbACropX.Text = Simulator.CalculateCapacityLost(raceA, attacker).ToString("N0");
+			tbACropX.Text = Simulator.CalculateCropXLost(raceA, attacker).ToString("N0");
 
 			// Defender costs are only computed for a player defender.
 			if (!nature)
@@ -1184,7 +1184,7 @@ namespace SytaRix
 
 				}
 
-				tbDCropX.Text = Simulator.CalculateCapacityLost(raceB, defender).ToString("N0");
+				tbDCropX.Text = Simulator.CalculateCropXLost(raceB, defender).ToString("N0");
 
 				cost = Simulator.CalculateResourceLost(raceB, defender);
 				tbD1Wood.Text = cost.Wood.ToString("N0");

@@ -91,10 +91,10 @@ namespace SytaRix.Tests
                 Assert.Equal(roman.Losts, Losts(Box(form, 3)));
                 Assert.Equal(teuton.Losts, Losts(Box(form, 4)));
                 WoodClayIronCrop lost = Simulator.CalculateResourceLost(RaceType.Teuton, attacker);
-                Assert.Equal(new[] { lost.Wood, lost.Clay, lost.Iron, lost.Crop, Simulator.CalculateCapacityLost(RaceType.Teuton, attacker) },
+                Assert.Equal(new[] { lost.Wood, lost.Clay, lost.Iron, lost.Crop, Simulator.CalculateCropXLost(RaceType.Teuton, attacker) },
                     Array.ConvertAll(new[] { "tbAWood", "tbAClay", "tbAIron", "tbACrop", "tbACropX" }, n => int.Parse(Text(form, n), System.Globalization.NumberStyles.Number)));
                 Assert.Equal(Simulator.CalculateResourceLost(RaceType.Gaul, gaul).Iron.ToString("N0"), Text(form, "tbD1Iron"));
-                Assert.Equal(Simulator.CalculateCapacityLost(RaceType.Gaul, gaul).ToString("N0"), Text(form, "tbDCropX"));
+                Assert.Equal(Simulator.CalculateCropXLost(RaceType.Gaul, gaul).ToString("N0"), Text(form, "tbDCropX"));
                 Assert.Equal(Simulator.CalculateResourceLost(RaceType.Roman, roman).Wood.ToString("N0"), Text(form, "tbD2Wood"));
                 Assert.Equal(Simulator.CalculateResourceLost(RaceType.Teuton, teuton).Clay.ToString("N0"), Text(form, "tbD3Clay"));
                 Assert.Equal("Celková nosnosť: " + Simulator.CalculateLup(RaceType.Teuton, attacker).ToString("N0"), Text(form, "lCapacity"));
