@@ -648,7 +648,7 @@ namespace SytaRix
             loading = false;
         }
 
-        private void tsmiMovePopupTypeUp_Click(object sender, EventArgs e)
+        private void tsmiMoveFlagTypeUp_Click(object sender, EventArgs e)
         {
             if (lvFlagTypes.SelectedItems.Count == 0)
                 return;
@@ -662,7 +662,7 @@ namespace SytaRix
             SettingChanged(sender, e);
         }
 
-        private void tsmiMovePopupTypeDown_Click(object sender, EventArgs e)
+        private void tsmiMoveFlagTypeDown_Click(object sender, EventArgs e)
         {
             if (lvFlagTypes.SelectedItems.Count == 0)
                 return;
@@ -822,11 +822,11 @@ namespace SytaRix
         {
             // The selected row is left out, so a row being edited is not counted as a duplicate of
             // itself.
-            ListViewItem iteError = (lvBookmarks.SelectedItems.Count > 0) ? lvBookmarks.SelectedItems[0] : null;
+            ListViewItem editedItem = (lvBookmarks.SelectedItems.Count > 0) ? lvBookmarks.SelectedItems[0] : null;
             Point p;
             foreach (ListViewItem item in lvBookmarks.Items)
             {
-                if (iteError == item) continue; // na toho treba kedze sa meni
+                if (editedItem == item) continue; // na toho treba kedze sa meni
                 p = (Point)item.Tag;
                 if (p.X == X && p.Y == Y) return true;
             }

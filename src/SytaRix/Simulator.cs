@@ -6,7 +6,7 @@ using SytaRix.Lorberix.Troops;
 namespace SytaRix {
     /// <summary>
     /// Static battle calculator. Calculate writes its results into the armies' Losts arrays. The
-    /// CalculateResourceLost, CalculateCapacityLost and CalculateLup methods read those Losts, so
+    /// CalculateResourceLost, CalculateCropXLost and CalculateLup methods read those Losts, so
     /// call them after Calculate.
     /// </summary>
     public class Simulator {
@@ -326,7 +326,7 @@ namespace SytaRix {
             if (Winner == 0 || (Winner == 15 && Loser == 1))
                 return 0;
             double d1 = 2 * (1.8592 - Math.Pow(TotalTroopsCount, 0.015));
-            double d2 = Math.Pow((double)Loser / (double)Winner, d1);
+            double d2 = Math.Pow(Loser / Winner, d1);
             if (Raid)
                 return d2 / (1 + d2);
             else
@@ -409,7 +409,7 @@ namespace SytaRix {
         /// <summary>
         /// Sums Losts times CropX. For example, 4 lost Equites Imperatoris give 12.
         /// </summary>
-        public static int CalculateCapacityLost(RaceType race, Army army) {
+        public static int CalculateCropXLost(RaceType race, Army army) {
             TroopCollection troops; // Cargar coleccion de tropas segun la raza del atacante
             int result = 0;
             switch (race) {

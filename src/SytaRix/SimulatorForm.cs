@@ -1068,7 +1068,7 @@ namespace SytaRix
 			// Population ratio attacker/defender, e.g. 300 / 600 = 0.5. It stays 1 when the
 			// defender has 0 population, which avoids dividing by zero.
 			if (nudDefPopulation.Value > 0)
-				popA = (float)((float)nudAttPopulatio.Value / (float)nudDefPopulation.Value);
+				popA = (float)nudAttPopulatio.Value / (float)nudDefPopulation.Value;
 
 			Army attacker = new Army();
 			Army defender1 = new Army();
@@ -1141,7 +1141,7 @@ namespace SytaRix
 			tbAIron.Text = cost.Iron.ToString("N0");
 			tbACrop.Text = cost.Crop.ToString("N0");
 
-			tbACropX.Text = Simulator.CalculateCapacityLost(raceA, attacker).ToString("N0");
+			tbACropX.Text = Simulator.CalculateCropXLost(raceA, attacker).ToString("N0");
 
 			// Defender costs are only computed for a player defender.
 			if (!nature)
@@ -1184,7 +1184,7 @@ namespace SytaRix
 
 				}
 
-				tbDCropX.Text = Simulator.CalculateCapacityLost(raceB, defender).ToString("N0");
+				tbDCropX.Text = Simulator.CalculateCropXLost(raceB, defender).ToString("N0");
 
 				cost = Simulator.CalculateResourceLost(raceB, defender);
 				tbD1Wood.Text = cost.Wood.ToString("N0");
