@@ -1330,7 +1330,7 @@ namespace SytaRix
 			strf.LineAlignment = StringAlignment.Center;
 
 			Font fnt = new Font("Tahoma", 5);
-			Brush brRed = new SolidBrush(Color.Black);
+			Brush brBlack = new SolidBrush(Color.Black);
 			Pen pen = null;
 
 			for (int y = 0; y < 7; y++)
@@ -1465,7 +1465,7 @@ namespace SytaRix
 				if (notes != "" && mi.village != "")
 				{
 					Rectangle rect = new Rectangle(posX + 3, posY + 10, 13, 10);
-					g.DrawString(notes, fnt, brRed, rect, strf);
+					g.DrawString(notes, fnt, brBlack, rect, strf);
 				}
 			}
 
@@ -1496,7 +1496,7 @@ namespace SytaRix
             g.Dispose();
             strf.Dispose();
             fnt.Dispose();
-            brRed.Dispose();
+            brBlack.Dispose();
 
             if (pen != null)
                 pen.Dispose();
@@ -1535,7 +1535,7 @@ namespace SytaRix
             Font fnt5 = new Font("Tahoma", 5);
             Font fnt10 = new Font("Tahoma", 10);
 
-			Brush brRed = new SolidBrush(Color.Black);
+			Brush brBlack = new SolidBrush(Color.Black);
             Brush brWhite50 = new SolidBrush(Color.FromArgb(92, Color.White));
 
             RectangleF rect1;
@@ -1649,10 +1649,10 @@ namespace SytaRix
                         g.FillRectangle(brWhite50, rect1);
 
                         // Populacia
-                        g.DrawString(mi.population.ToString(), fnt, brRed, rect1, strf);
+                        g.DrawString(mi.population.ToString(), fnt, brBlack, rect1, strf);
                         // Allianca
                         string str = (mi.alliance != "" ? "A" : "-");
-                        g.DrawString(str, fnt, brRed, rect1, strfNear);
+                        g.DrawString(str, fnt, brBlack, rect1, strfNear);
                         // Narod
                         string race = "";
                         switch (mi.race)
@@ -1664,7 +1664,7 @@ namespace SytaRix
                             default: race = "?";break;
                         }
                         rect1 = new RectangleF(posX + 3, posY + 18, 34, 10);
-                        g.DrawString(race, fnt, brRed, rect1, strf);
+                        g.DrawString(race, fnt, brBlack, rect1, strf);
                     }
                     else
                     {
@@ -1689,7 +1689,7 @@ namespace SytaRix
             fnt5.Dispose();
             fnt10.Dispose();
 
-			brRed.Dispose();
+			brBlack.Dispose();
             brWhite50.Dispose();
 
 			g.Dispose();
