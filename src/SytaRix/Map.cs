@@ -1556,7 +1556,7 @@ namespace SytaRix
             
 			string imgLast = null;
 
-			Bitmap walking = null;
+			Bitmap imgBitmap = null;
 
 			// Vykreslí štvorčeky s dátami
             // a vyplní ich pozadie.
@@ -1622,14 +1622,14 @@ namespace SytaRix
                 // cell's, and the previous bitmap is disposed at that point.
                 if (imgLast != img)
                 {
-                    if (walking != null)
-                        walking.Dispose();
-                    walking = (Bitmap)Properties.Resources.ResourceManager.GetObject(img);
+                    if (imgBitmap != null)
+                        imgBitmap.Dispose();
+                    imgBitmap = (Bitmap)Properties.Resources.ResourceManager.GetObject(img);
                 }
 
-                if (walking != null)
+                if (imgBitmap != null)
                 {
-                    g.DrawImage(walking, posX + 1, posY + 1);
+                    g.DrawImage(imgBitmap, posX + 1, posY + 1);
                 }
                 
                 if (mi.username != "")
@@ -1694,8 +1694,8 @@ namespace SytaRix
 
 			g.Dispose();
 
-			if (walking != null)
-				walking.Dispose();
+			if (imgBitmap != null)
+				imgBitmap.Dispose();
 
 
 		}
