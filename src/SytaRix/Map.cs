@@ -1220,11 +1220,11 @@ namespace SytaRix
         {
             // Restores a square from squareCache by KID. Returns true only when the cached entry
             // has a bitmap.
-            SquareItem bmm = mapSquares[sx, sy];
+            SquareItem square = mapSquares[sx, sy];
             SquareItem si = null;
 
             SquareItemEx si_ex = null;
-            squareCache.TryGetValue(bmm.KID, out si_ex);
+            squareCache.TryGetValue(square.KID, out si_ex);
 
             if (si_ex != null)
                 si = si_ex.squareItem;
@@ -1235,7 +1235,7 @@ namespace SytaRix
             // The bitmap reference is copied before the null check. A cached entry without a
             // bitmap therefore leaves this square's bmp null, and the caller falls back to the SQL
             // cache.
-            bmm.bmp = si.bmp;
+            square.bmp = si.bmp;
 
             if (si.bmp == null)
                 return false;
@@ -1246,8 +1246,8 @@ namespace SytaRix
             for (int i = 0; i < 7; i++)
                 for (int j = 0; j < 7; j++)
                 {
-                    bmm.items[i, j] = si.items[i, j];
-                    ApplyKeptFlags(bmm.items[i, j]);
+                    square.items[i, j] = si.items[i, j];
+                    ApplyKeptFlags(square.items[i, j]);
                 }
 
             return true;
