@@ -824,10 +824,10 @@ namespace SytaRix
             {
                 UTF8Encoding enc = new UTF8Encoding();
                 // The reply is decoded as UTF-8 before JSON parsing.
-                string html = enc.GetString(e.Result);
+                string json = enc.GetString(e.Result);
 
                 // Zparsujeme stiahnuté dáta.
-                if (ParseMap(html, sp.X, sp.Y))
+                if (ParseMap(json, sp.X, sp.Y))
                 {
                     // Ok
                     DrawToSquare(sp.X, sp.Y);
@@ -865,10 +865,10 @@ namespace SytaRix
         /// <summary>
         /// Spracuje JSON dáta, ktoré sme dostali po stiahnutí mapy.
         /// </summary>
-        /// <param name="html">JSON dáta.</param>
+        /// <param name="json">JSON dáta.</param>
         /// <param name="sx">X-ová pozícia v mape squares[SX,SY].</param>
         /// <param name="sy">Y-ová pozícia v mape squares[SX,SY].</param>
-        public bool ParseMap(string html, int sx, int sy)
+        public bool ParseMap(string json, int sx, int sy)
         {
             bool result = false;
 
@@ -931,7 +931,7 @@ namespace SytaRix
                     JsonArray jsa = new JsonArray();
                     try
                     {
-                        JsonArray jsaFirst = (JsonArray)JsonConvert.Import(html);
+                        JsonArray jsaFirst = (JsonArray)JsonConvert.Import(json);
 
                         for (int i = 0; i < jsaFirst.Length; i++)
                         {
