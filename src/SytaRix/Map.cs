@@ -559,8 +559,8 @@ namespace SytaRix
             if (kid == -1)
                 kid = 320801;
 
-            nudXPos.Value = (Decimal)Utils.KIDToXY(kid).X;
-            nudYPos.Value = (Decimal)Utils.KIDToXY(kid).Y;
+            nudXPos.Value = Utils.KIDToXY(kid).X;
+            nudYPos.Value = Utils.KIDToXY(kid).Y;
 
             loadedFromSql = false;
 
