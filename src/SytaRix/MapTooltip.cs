@@ -755,8 +755,7 @@ namespace SytaRix
         /// </summary>
         private void SetResources(int res)
         {
-            int i = Convert.ToInt32(res);
-            switch (i)
+            switch (res)
             {
                 case 1:
                     lWood.Text = "3";
