@@ -706,7 +706,7 @@ namespace SytaRix
                 // The kid and cid come from the user state captured when the request started, not
                 // from the fields, because ShowTooltip may have replaced those fields while the
                 // request was running.
-                int i = ((DownObject)e.UserState).kid;
+                int kid = ((DownObject)e.UserState).kid;
                 string cid = ((DownObject)e.UserState).cid;
 
                 UTF8Encoding encoding = new UTF8Encoding();
@@ -733,9 +733,9 @@ namespace SytaRix
                         command.Parameters.Add(par3);
                         command.Parameters.Add(par4);
                         command.Parameters.Add(par5);
-                        par1.Value = i;
-                        par2.Value = Utils.KIDToXY(i).X;
-                        par3.Value = Utils.KIDToXY(i).Y;
+                        par1.Value = kid;
+                        par2.Value = Utils.KIDToXY(kid).X;
+                        par3.Value = Utils.KIDToXY(kid).Y;
                         par4.Value = cid;
                         par5.Value = rtype;
                         command.ExecuteNonQuery();
@@ -743,7 +743,7 @@ namespace SytaRix
                     // The download finishes later, and by then the tooltip may be showing another
                     // tile; the row is stored either way, but the labels are only updated when the
                     // kid carried in the user state still matches the current tile.
-                    if (i == mapItem.kid)
+                    if (kid == mapItem.kid)
                         SetResources(rtype);
                 }
             }
