@@ -559,8 +559,8 @@ namespace SytaRix
             if (kid == -1)
                 kid = 320801;
 
-            nudXPos.Value = (Decimal)Utils.KIDToXY(kid).X;
-            nudYPos.Value = (Decimal)Utils.KIDToXY(kid).Y;
+            nudXPos.Value = Utils.KIDToXY(kid).X;
+            nudYPos.Value = Utils.KIDToXY(kid).Y;
 
             loadedFromSql = false;
 
@@ -824,10 +824,10 @@ namespace SytaRix
             {
                 UTF8Encoding enc = new UTF8Encoding();
                 // The reply is decoded as UTF-8 before JSON parsing.
-                string html = enc.GetString(e.Result);
+                string json = enc.GetString(e.Result);
 
                 // Zparsujeme stiahnuté dáta.
-                if (ParseMap(html, sp.X, sp.Y))
+                if (ParseMap(json, sp.X, sp.Y))
                 {
                     // Ok
                     DrawToSquare(sp.X, sp.Y);
@@ -865,10 +865,10 @@ namespace SytaRix
         /// <summary>
         /// Spracuje JSON dáta, ktoré sme dostali po stiahnutí mapy.
         /// </summary>
-        /// <param name="html">JSON dáta.</param>
+        /// <param name="json">JSON dáta.</param>
         /// <param name="sx">X-ová pozícia v mape squares[SX,SY].</param>
         /// <param name="sy">Y-ová pozícia v mape squares[SX,SY].</param>
-        public bool ParseMap(string html, int sx, int sy)
+        public bool ParseMap(string json, int sx, int sy)
         {
             bool result = false;
 
@@ -931,7 +931,7 @@ namespace SytaRix
                     JsonArray jsa = new JsonArray();
                     try
                     {
-                        JsonArray jsaFirst = (JsonArray)JsonConvert.Import(html);
+                        JsonArray jsaFirst = (JsonArray)JsonConvert.Import(json);
 
                         for (int i = 0; i < jsaFirst.Length; i++)
                         {
@@ -1220,11 +1220,11 @@ namespace SytaRix
         {
             // Restores a square from squareCache by KID. Returns true only when the cached entry
             // has a bitmap.
-            SquareItem bmm = mapSquares[sx, sy];
+            SquareItem square = mapSquares[sx, sy];
             SquareItem si = null;
 
             SquareItemEx si_ex = null;
-            squareCache.TryGetValue(bmm.KID, out si_ex);
+            squareCache.TryGetValue(square.KID, out si_ex);
 
             if (si_ex != null)
                 si = si_ex.squareItem;
@@ -1235,7 +1235,7 @@ namespace SytaRix
             // The bitmap reference is copied before the null check. A cached entry without a
             // bitmap therefore leaves this square's bmp null, and the caller falls back to the SQL
             // cache.
-            bmm.bmp = si.bmp;
+            square.bmp = si.bmp;
 
             if (si.bmp == null)
                 return false;
@@ -1246,8 +1246,8 @@ namespace SytaRix
             for (int i = 0; i < 7; i++)
                 for (int j = 0; j < 7; j++)
                 {
-                    bmm.items[i, j] = si.items[i, j];
-                    ApplyKeptFlags(bmm.items[i, j]);
+                    square.items[i, j] = si.items[i, j];
+                    ApplyKeptFlags(square.items[i, j]);
                 }
 
             return true;
@@ -1330,7 +1330,7 @@ namespace SytaRix
 			strf.LineAlignment = StringAlignment.Center;
 
 			Font fnt = new Font("Tahoma", 5);
-			Brush brRed = new SolidBrush(Color.Black);
+			Brush brBlack = new SolidBrush(Color.Black);
 			Pen pen = null;
 
 			for (int y = 0; y < 7; y++)
@@ -1465,7 +1465,7 @@ namespace SytaRix
 				if (notes != "" && mi.village != "")
 				{
 					Rectangle rect = new Rectangle(posX + 3, posY + 10, 13, 10);
-					g.DrawString(notes, fnt, brRed, rect, strf);
+					g.DrawString(notes, fnt, brBlack, rect, strf);
 				}
 			}
 
@@ -1496,7 +1496,7 @@ namespace SytaRix
             g.Dispose();
             strf.Dispose();
             fnt.Dispose();
-            brRed.Dispose();
+            brBlack.Dispose();
 
             if (pen != null)
                 pen.Dispose();
@@ -1535,7 +1535,7 @@ namespace SytaRix
             Font fnt5 = new Font("Tahoma", 5);
             Font fnt10 = new Font("Tahoma", 10);
 
-			Brush brRed = new SolidBrush(Color.Black);
+			Brush brBlack = new SolidBrush(Color.Black);
             Brush brWhite50 = new SolidBrush(Color.FromArgb(92, Color.White));
 
             RectangleF rect1;
@@ -1556,7 +1556,7 @@ namespace SytaRix
             
 			string imgLast = null;
 
-			Bitmap walking = null;
+			Bitmap imgBitmap = null;
 
 			// Vykreslí štvorčeky s dátami
             // a vyplní ich pozadie.
@@ -1622,14 +1622,14 @@ namespace SytaRix
                 // cell's, and the previous bitmap is disposed at that point.
                 if (imgLast != img)
                 {
-                    if (walking != null)
-                        walking.Dispose();
-                    walking = (Bitmap)Properties.Resources.ResourceManager.GetObject(img);
+                    if (imgBitmap != null)
+                        imgBitmap.Dispose();
+                    imgBitmap = (Bitmap)Properties.Resources.ResourceManager.GetObject(img);
                 }
 
-                if (walking != null)
+                if (imgBitmap != null)
                 {
-                    g.DrawImage(walking, posX + 1, posY + 1);
+                    g.DrawImage(imgBitmap, posX + 1, posY + 1);
                 }
                 
                 if (mi.username != "")
@@ -1649,10 +1649,10 @@ namespace SytaRix
                         g.FillRectangle(brWhite50, rect1);
 
                         // Populacia
-                        g.DrawString(mi.population.ToString(), fnt, brRed, rect1, strf);
+                        g.DrawString(mi.population.ToString(), fnt, brBlack, rect1, strf);
                         // Allianca
                         string str = (mi.alliance != "" ? "A" : "-");
-                        g.DrawString(str, fnt, brRed, rect1, strfNear);
+                        g.DrawString(str, fnt, brBlack, rect1, strfNear);
                         // Narod
                         string race = "";
                         switch (mi.race)
@@ -1664,7 +1664,7 @@ namespace SytaRix
                             default: race = "?";break;
                         }
                         rect1 = new RectangleF(posX + 3, posY + 18, 34, 10);
-                        g.DrawString(race, fnt, brRed, rect1, strf);
+                        g.DrawString(race, fnt, brBlack, rect1, strf);
                     }
                     else
                     {
@@ -1689,13 +1689,13 @@ namespace SytaRix
             fnt5.Dispose();
             fnt10.Dispose();
 
-			brRed.Dispose();
+			brBlack.Dispose();
             brWhite50.Dispose();
 
 			g.Dispose();
 
-			if (walking != null)
-				walking.Dispose();
+			if (imgBitmap != null)
+				imgBitmap.Dispose();
 
 
 		}
