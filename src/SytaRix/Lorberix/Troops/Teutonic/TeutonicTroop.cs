@@ -1,9 +1,11 @@
-using SytaRix.Lorberix.Races;
+using SytaRix;
 
-namespace SytaRix.Lorberix.Troops.Teutonic {
-	public abstract partial class TeutonicTroop : Troop {
-		public RaceType Race {
-			get { return RaceType.Teuton; }
-		}
-	}
+namespace SytaRix.Lorberix.Troops.Teutonic
+{
+    /// <summary>
+    /// Groups Teutonic units such as Ram under one type and adds nothing to Troop.
+    /// </summary>
+    public abstract partial class TeutonicTroop : Troop
+    {
+    }
 }

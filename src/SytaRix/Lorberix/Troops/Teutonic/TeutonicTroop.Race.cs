@@ -1,0 +1,9 @@
+using SytaRix.Lorberix.Races;
+
+namespace SytaRix.Lorberix.Troops.Teutonic {
+	public abstract partial class TeutonicTroop : Troop {
+		public RaceType Race {
+			get { return RaceType.Teuton; }
+		}
+	}
+}
