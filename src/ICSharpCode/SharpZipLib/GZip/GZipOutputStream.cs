@@ -75,7 +75,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 		/// <param name="size">
 		/// Size of the buffer to use 
 		/// </param>
-		public GZipOutputStream(Stream baseOutputStream, int size) : base(baseOutputStream, new Deflater(-1, true), size)
+		public GZipOutputStream(Stream baseOutputStream, int size) : base(baseOutputStream, new Deflater(Deflater.DEFAULT_COMPRESSION, true), size)
 		{
 		}
 		#endregion
@@ -197,7 +197,7 @@ namespace ICSharpCode.SharpZipLib.GZip
 				// The bytes are ID1 and ID2 (31, 139), CM 8 for deflate, FLG 0 for no optional
 				// fields, four MTIME bytes, XFL 0, and OS 255.
 				byte[] gzipHeader = { 
-				                    	31, 139, 8, 0, 
+				                    	GZipConstants.ID1, GZipConstants.ID2, GZipConstants.CompressionMethodDeflate, 0, 
 				                    	0, 0, 0, 0,
 				                    	0, 255  // OS: unknown.
 				                    };

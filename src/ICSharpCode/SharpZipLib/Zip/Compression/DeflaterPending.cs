@@ -9,7 +9,7 @@ namespace ICSharpCode.SharpZipLib.Zip.Compression
         /// Construct instance with default buffer size
         /// </summary>
         public DeflaterPending()
-            : base(65536)
+            : base(DeflaterConstants.PENDING_BUF_SIZE)
         {
         }
     }
