@@ -177,11 +177,11 @@ namespace SytaRix.IECache
 					/*flags*/ FORMAT_MESSAGE_FROM_SYSTEM | FORMAT_MESSAGE_IGNORE_INSERTS,
 					/*source*/ new IntPtr(),
 					/*messageId*/ Marshal.GetLastWin32Error(),
-					/*languageId*/ (int)(0),
+					/*languageId*/ 0,
 					/*buffer*/ sb,
 					/*size*/ sb.Capacity,
 					/*arguments*/ new IntPtr()
-					)!=(int)(0))
+					)!=0)
 					strResult=sb.ToString();
 				else
 					strResult="[Unknown]";
