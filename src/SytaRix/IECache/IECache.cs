@@ -61,10 +61,10 @@ namespace SytaRix.IECache
              * The entry's strings and headers follow the structure in the same buffer, so the buffer holds
              * BUFFERSIZE bytes and the structure is read from its start after each call.
              */
-            INTERNET_CACHE_ENTRY_INFO cacheEntryInfoBuffer = new INTERNET_CACHE_ENTRY_INFO();
-            cacheEntryInfoBuffer.dwStructSize = 80;
+            INTERNET_CACHE_ENTRY_INFO cacheEntryInfo = new INTERNET_CACHE_ENTRY_INFO();
+            cacheEntryInfo.dwStructSize = 80;
             IntPtr buffer = Marshal.AllocHGlobal(BUFFERSIZE);
-            Marshal.StructureToPtr(cacheEntryInfoBuffer, buffer, false);
+            Marshal.StructureToPtr(cacheEntryInfo, buffer, false);
             // The API writes the size it used or needs back through this ref argument, so it is
             // reset to the full buffer before every call.
             int cacheEntryInfoBufferSize = BUFFERSIZE;
@@ -86,7 +86,7 @@ namespace SytaRix.IECache
                 try
                 {
                     cacheEntryHandle = Win32IECacheAPI.FindFirstUrlCacheEntry(null, buffer, ref cacheEntryInfoBufferSize);
-                    cacheEntryInfoBuffer = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
+                    cacheEntryInfo = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
                 }
                 catch(Exception e)
                 {
@@ -122,32 +122,32 @@ namespace SytaRix.IECache
                         // URL history bit.
                         case(CacheEntryType.TemporaryFile):
                         {
-                            if(((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) != Win32CacheEntryType.Cookie) && 
-                                ((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) != Win32CacheEntryType.UrlHistory))
+                            if(((cacheEntryInfo.CacheEntryType & Win32CacheEntryType.Cookie) != Win32CacheEntryType.Cookie) && 
+                                ((cacheEntryInfo.CacheEntryType & Win32CacheEntryType.UrlHistory) != Win32CacheEntryType.UrlHistory))
                             {
-                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfo));
                             }
                             break;
                         }
                         case(CacheEntryType.Cookie):
                         {
-                            if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.Cookie) == Win32CacheEntryType.Cookie)
+                            if((cacheEntryInfo.CacheEntryType & Win32CacheEntryType.Cookie) == Win32CacheEntryType.Cookie)
                             {
-                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfo));
                             }
                             break;
                         }
                         case(CacheEntryType.UrlHistory):
                         {
-                            if((cacheEntryInfoBuffer.CacheEntryType & Win32CacheEntryType.UrlHistory) == Win32CacheEntryType.UrlHistory)
+                            if((cacheEntryInfo.CacheEntryType & Win32CacheEntryType.UrlHistory) == Win32CacheEntryType.UrlHistory)
                             {
-                                cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                                cacheEntries.Add(new CacheEntry(cacheEntryInfo));
                             }
                             break;
                         }
                         default:
                         {
-                            cacheEntries.Add(new CacheEntry(cacheEntryInfoBuffer));
+                            cacheEntries.Add(new CacheEntry(cacheEntryInfo));
                             break;
                         }
                     }
@@ -163,7 +163,7 @@ namespace SytaRix.IECache
                         {
                             throw new IECacheException("Could not get next cache entry. Error: " + Win32IECacheAPI.FormatMessage());
                         }            
-                        cacheEntryInfoBuffer = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
+                        cacheEntryInfo = (INTERNET_CACHE_ENTRY_INFO)Marshal.PtrToStructure(buffer, typeof(INTERNET_CACHE_ENTRY_INFO));
                     }
                     catch(Exception e)
                     {
