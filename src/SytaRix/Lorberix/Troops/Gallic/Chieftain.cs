@@ -53,7 +53,7 @@ namespace SytaRix.Lorberix.Troops.Gallic
         {
             get
             {
-                // Far above every other troop shown: total 30750+45400+31000+37500 = 144650. A new
+                // Total 30750+45400+31000+37500 = 144650. A new
                 // object is built on each read.
                 return new WoodClayIronCrop(30750, 45400, 31000, 37500);
             }
@@ -79,7 +79,6 @@ namespace SytaRix.Lorberix.Troops.Gallic
         {
             get
             {
-                // Highest CropX of the troops shown.
                 return 4;
             }
         }

@@ -3,7 +3,7 @@ using System;
 namespace SytaRix.Lorberix.Troops.Gallic
 {
     /// <summary>
-    /// Gallic mounted unit; its Type is Cavalry, unlike every other troop here.
+    /// Gallic mounted unit; its Type is Cavalry.
     /// </summary>
     public class Druidrider : GallicTroop
     {

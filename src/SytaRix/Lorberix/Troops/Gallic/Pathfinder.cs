@@ -20,7 +20,6 @@ namespace SytaRix.Lorberix.Troops.Gallic
         {
             get
             {
-                // Only Cavalry type among the troops shown; the others report Infantry.
                 return TroopType.Cavalry;
             }
         }
@@ -53,8 +52,7 @@ namespace SytaRix.Lorberix.Troops.Gallic
         {
             get
             {
-                // Built anew on each read, so callers may modify it. Total cost is 380; Velocity
-                // 17 is the highest of the trainable troops shown.
+                // Built anew on each read, so callers may modify it. Total cost is 380.
                 return new WoodClayIronCrop(170, 150, 20, 40);
             }
         }

@@ -44,8 +44,7 @@ namespace SytaRix.Lorberix.Troops.Gallic
         {
             get
             {
-                // DefenseCavalry is more than three times DefenseInfantry here, the reverse of
-                // most troops shown.
+                // DefenseCavalry is more than three times DefenseInfantry here.
                 return 105;
             }
         }

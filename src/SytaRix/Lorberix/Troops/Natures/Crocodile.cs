@@ -52,7 +52,7 @@ namespace SytaRix.Lorberix.Troops.Natures
         {
             get
             {
-                // Every resource is 0, unlike the other troops shown, so cost sums count nothing
+                // Every resource is 0, so cost sums count nothing
                 // for this unit.
                 return new WoodClayIronCrop(0, 0, 0, 0);
             }
@@ -78,7 +78,6 @@ namespace SytaRix.Lorberix.Troops.Natures
         {
             get
             {
-                // Same CropX as Ram, higher than every other troop shown except Chieftain.
                 return 3;
             }
         }

@@ -46,8 +46,6 @@ namespace SytaRix.Lorberix.Troops.Natures
 
         public override int CropX
         {
-            // CropX is 2 here, against 1 for Snake, the other unit shown with zero cost and zero
-            // carry.
             get { return 2; }
         }
     }

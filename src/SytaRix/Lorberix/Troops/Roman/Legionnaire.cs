@@ -3,7 +3,7 @@ using System;
 namespace SytaRix.Lorberix.Troops.Roman
 {
     /// <summary>
-    /// Roman infantry unit whose stats are all fixed constants; the only Roman unit shown.
+    /// Roman infantry unit whose stats are all fixed constants.
     /// </summary>
     public class Legionnaire : RomanTroop
     {

@@ -67,9 +67,6 @@ namespace SytaRix.Lorberix.Troops.Teutonic
             }
         }
 
-        /// <summary>
-        /// Only troop shown here with a nonzero CanCarry; the rest return 0.
-        /// </summary>
         public override int CanCarry
         {
             get

@@ -46,8 +46,6 @@ namespace SytaRix.Lorberix.Troops.Teutonic
 
         public override int CropX
         {
-            // CropX of 3 is the highest of the units shown. Legionnaire and Snake use 1 and Wolf
-            // uses 2.
             get { return 3; }
         }
     }
