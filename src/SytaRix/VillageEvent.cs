@@ -110,8 +110,6 @@ namespace SytaRix
                     // The time left as hours and minutes; the hours go past 24, so an event 27 h
                     // and 5 min away shows 27:05.
                     TimeSpan span = overTime - DateTime.Now;
-                    // 600000000 ticks of 100 ns each are 60 seconds, so anything shorter shows as
-                    // under a minute.
                     if (span.Ticks < TimeSpan.TicksPerMinute)
                     {
                         return "< 1 min.";
