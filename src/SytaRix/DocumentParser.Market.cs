@@ -232,14 +232,14 @@ namespace SytaRix
             if (e != null)
                 e.ReturnValue = false;
 
-            HtmlElement div;
+            HtmlElement link;
 
             if (sender != null)
             {
-                div = (HtmlElement)sender;
+                link = (HtmlElement)sender;
                 // Splits the id at its last hyphen. For example, "market_filter_buy-4" gives
                 // "market_filter_buy" and "4".
-                Match match = Regex.Match(div.Id, @"^(.*)-(.*)$");
+                Match match = Regex.Match(link.Id, @"^(.*)-(.*)$");
                 if (match.Success)
                 {
                     if (match.Groups[1].Value == "market_filter_buy")
@@ -300,50 +300,50 @@ namespace SytaRix
             for (int i = 0; i < 4; ++i)
             {
                 // zvyraznime alebo nie ...
-                div = doc.GetElementById(@"market_filter_buy-" + i);
-                div.FirstChild.SetAttribute("SRC", String.Format("{0}img/un/r/{1}{2}.gif", Core.GPPath, i + 1, marketFilter.BuyFilter[i] ? "" : "x"));
+                link = doc.GetElementById(@"market_filter_buy-" + i);
+                link.FirstChild.SetAttribute("SRC", String.Format("{0}img/un/r/{1}{2}.gif", Core.GPPath, i + 1, marketFilter.BuyFilter[i] ? "" : "x"));
 
                 if (!marketFilter.BuyFilter[i])
                     ok = false;
 
             }
             // aj [vsetci]
-            div = doc.GetElementById(@"market_filter_buy-4");
-            div.Style = ok ? "" : "color: #c0c0c0;";
+            link = doc.GetElementById(@"market_filter_buy-4");
+            link.Style = ok ? "" : "color: #c0c0c0;";
 
             ok = true;
             for (int i = 0; i < 4; ++i)
             {
                 // zvyraznime alebo nie ...
-                div = doc.GetElementById(@"market_filter_sell-" + i);
+                link = doc.GetElementById(@"market_filter_sell-" + i);
 
-                div.FirstChild.SetAttribute("SRC", String.Format("{0}img/un/r/{1}{2}.gif", Core.GPPath, i + 1, marketFilter.SellFilter[i] ? "" : "x"));
+                link.FirstChild.SetAttribute("SRC", String.Format("{0}img/un/r/{1}{2}.gif", Core.GPPath, i + 1, marketFilter.SellFilter[i] ? "" : "x"));
 
                 if (!marketFilter.SellFilter[i])
                     ok = false;
             }
             // aj [vsetci]
-            div = doc.GetElementById(@"market_filter_sell-4");
-            div.Style = ok ? "" : "color: #c0c0c0;";
+            link = doc.GetElementById(@"market_filter_sell-4");
+            link.Style = ok ? "" : "color: #c0c0c0;";
 
             // Filter avaliable
-            div = doc.GetElementById("market_filter_avaliable-true");
-            div.Style = marketFilter.Avaliable ? "" : "color: #c0c0c0;";
-            div = doc.GetElementById("market_filter_avaliable-false");
-            div.Style = !marketFilter.Avaliable ? "" : "color: #c0c0c0;";
+            link = doc.GetElementById("market_filter_avaliable-true");
+            link.Style = marketFilter.Avaliable ? "" : "color: #c0c0c0;";
+            link = doc.GetElementById("market_filter_avaliable-false");
+            link.Style = !marketFilter.Avaliable ? "" : "color: #c0c0c0;";
 
             // Time
             for (int i = 1; i < 6; ++i)
             {
-                div = doc.GetElementById(@"market_filter_max_time-" + i);
-                div.Style = marketFilter.MaximumTime == i ? "" : "color: #c0c0c0;";
+                link = doc.GetElementById(@"market_filter_max_time-" + i);
+                link.Style = marketFilter.MaximumTime == i ? "" : "color: #c0c0c0;";
             }
 
             // Ratio
             for (int i = 1; i < 6; ++i)
             {
-                div = doc.GetElementById(@"market_filter_ratio-" + i);
-                div.Style = marketFilter.Ratio == i ? "" : "color: #c0c0c0;";
+                link = doc.GetElementById(@"market_filter_ratio-" + i);
+                link.Style = marketFilter.Ratio == i ? "" : "color: #c0c0c0;";
             }
 
             HtmlElement tbody = doc.GetElementById("tbody_market");
